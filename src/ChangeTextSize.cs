@@ -1,0 +1,19 @@
+/*
+ * Sets this object's Text font size from a string parsed as an integer; nothing happens when no
+ * Text is attached.
+ */
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class ChangeTextSize : UIBehaviour
+{
+	private Text text;
+
+  public void ChangeSize(string size)
+  {
+		this.text = this.GetComponent<Text>();
+		if ((UnityEngine.Object) this.text != (UnityEngine.Object) null)
+			this.text.fontSize = int.Parse(size);
+  }
+}

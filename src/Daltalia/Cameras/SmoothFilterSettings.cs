@@ -1,0 +1,12 @@
+namespace Daltalia.Cameras
+{
+	public class SmoothFilterSettings : CameraSettingsHolder
+	{
+		public SmoothTransformController.Settings smoothFilterSettings;
+
+		public override CameraSettings GetSettings()
+		{
+			return smoothFilterSettings;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace Daltalia.DependencyInjection
+{
+  public abstract class Module
+  {
+    public abstract void RegisterTypes(Container container);
+  }
+}

@@ -1,0 +1,6 @@
+namespace Daltalia.FSM
+{
+  public class Event
+  {
+  }
+}

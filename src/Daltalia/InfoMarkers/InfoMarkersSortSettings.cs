@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Daltalia.InfoMarkers
+{
+    public class InfoMarkersSortSettings : ScriptableObject
+    {
+        public string[] filterTypeOrder;
+    }
+}

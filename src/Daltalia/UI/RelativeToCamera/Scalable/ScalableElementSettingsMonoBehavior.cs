@@ -1,0 +1,7 @@
+namespace Daltalia.UI.RelativeToCamera.Scalable
+{
+	public class ScalableElementSettingsMonoBehavior : CameraDependentSettingsMonoBehavior<ScalableSettings>
+	{
+		
+	}
+}

@@ -1,0 +1,6 @@
+namespace Daltalia.UI.RelativeToCamera.Scaler
+{
+	public class ScaleUICameraSettingsMonoBehavior : CameraDependentSettingsMonoBehavior<ScalerSettings>
+	{	
+	}
+}

@@ -1,0 +1,10 @@
+/*
+ * Declares an empty class with no members or behavior.
+ */
+using UnityEngine;
+
+#pragma warning disable 649
+
+public class GeneralSharingiOSBridge
+{
+}

@@ -1,0 +1,14 @@
+using System;
+using Daltalia.Input;
+using Daltalia.Input.Touches;
+
+public class LowLevelTouchHook : EventTarget
+{
+    public event Action<Event> OnTouchEvent;
+
+    public void HandleEvent(Event ev)
+    {
+        var call = OnTouchEvent;
+        if (call != null) call(ev);
+    }
+}

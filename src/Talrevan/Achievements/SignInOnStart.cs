@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Talrevan.Achievements
+{
+    public class SignInOnStart : MonoBehaviour
+    {
+        void Awake()
+        {
+            AchievementsManager.SignIn();
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using UnityEngine;
+using System;
+using Random = UnityEngine.Random;
+
+	[AddComponentMenu("uScript/Graphs/uScriptGraph_NavigationWalk")]
+public class uScriptGraph_NavigationWalk_Component : uScriptCode
+{
+   public uScriptGraph_NavigationWalk ExposedVariables = new uScriptGraph_NavigationWalk();
+	public bool ActivateCamera
+	{
+		get
+		{
+			return ExposedVariables.ActivateCamera;
+		}
+		set
+		{
+			ExposedVariables.ActivateCamera = value;
+		}
+	}
+   
+	void Awake()
+	{
+		useGUILayout = false;
+      ExposedVariables.Awake();
+      ExposedVariables.SetParent(gameObject);
+
+      if ( "1.CMR" != uScript_MasterComponent.Version)
+      {
+        uScriptDebug.Log("The generated code is not compatible with your current uScript Runtime " + uScript_MasterComponent.Version, uScriptDebug.Type.Error);
+        ExposedVariables = null;
+        Debug.Break();
+      }
+
+	}
+	
+   // Use this for initialization
+	void Start()
+	{
+      ExposedVariables.Start();
+	}
+	
+   void OnEnable()
+    {
+      ExposedVariables.OnEnable(); 
+	}
+
+   void OnDisable()
+   {
+      ExposedVariables.OnDisable();
+   }
+
+   void Update()
+   {
+      ExposedVariables.Update();
+   }
+     
+   void OnDestroy()
+    {
+      ExposedVariables.OnDestroy();
+   }
+
+   
+}

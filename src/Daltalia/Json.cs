@@ -27,6 +27,9 @@ namespace Daltalia
         public static string Serialize(object value, bool prettyPrint)
         {
             var jsonWriterSettings = new JsonWriterSettings() {PrettyPrint = prettyPrint};
+            jsonWriterSettings.AddTypeConverter(new UnityEngineVector3Converter());
+            jsonWriterSettings.AddTypeConverter(new UnityEngineVector2Converter());
+            jsonWriterSettings.AddTypeConverter(new UnityEngineQuaternionConverter());
             var writer = new JsonDataWriter(jsonWriterSettings);
             var sw = new StringWriter();
             writer.Serialize(sw, value);

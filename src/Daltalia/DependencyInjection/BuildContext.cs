@@ -3,6 +3,14 @@ using System.Collections.Generic;
 
 namespace Daltalia.DependencyInjection
 {
+    public interface BuildContext
+    {
+        object Resolve(Type type, string name);
+        BuildContext Parent { get; }
+        AdvancedLog Log { get; }
+        event Action OnRelease;
+    }
+
     public class BuildContextImpl : BuildContext, InjectContext
     {
         private readonly BuildContext parent;

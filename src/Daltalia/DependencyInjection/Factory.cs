@@ -57,11 +57,12 @@ namespace Daltalia.DependencyInjection
 
         public static bool CheckDelegate(Type type)
         {
-            var definition = type.GetGenericTypeDefinition();
+            var definition = type.IsGenericType ? type.GetGenericTypeDefinition() : null;
             return definition != null  && (
             definition == typeof(Func<>) || 
             definition == typeof(Func<,>) ||
-            definition == typeof(Func<,,>)
+            definition == typeof(Func<,,>) ||
+            definition == typeof(Func<,,,>)
             );
         }
 
@@ -115,7 +116,7 @@ namespace Daltalia.DependencyInjection
                     }
                     break;
                 case 4:
-                    if (typeArgs[0] == typeof(string) && typeArgs[1] == typeof(IEnumerable<ContextOverride>) && typeof(FactoryParams).IsAssignableFrom(typeArgs[1]))
+                    if (typeArgs[0] == typeof(string) && typeArgs[1] == typeof(IEnumerable<ContextOverride>) && typeof(FactoryParams).IsAssignableFrom(typeArgs[2]))
                     {
                         resolveFuncName = "ResolveWithNameAndOverridesAndFactoryParams";
                     }

@@ -3,6 +3,12 @@ using System.Reflection;
 
 namespace Daltalia.DependencyInjection
 {
+    public interface FactoryParams
+    {
+        Type CreateObjectType();
+        ContextOverride[] GetOverrides();
+    }
+
     public class FactoryParams<T> : FactoryParams
         where T : class
     {

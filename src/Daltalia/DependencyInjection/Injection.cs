@@ -88,6 +88,7 @@ namespace Daltalia.DependencyInjection
         public void InitFactory(Container container, Delegate factory)
         {
             constructor = new InjectionReflectionHelper.ConstructorInjectInfo(factory, InjectionReflectionHelper.BuildParams(InjectType, container, factory.Method.GetParameters()));
+            Init(container);
         }
 
         public object CreateInstance(BuildContext context)

@@ -41,7 +41,7 @@ namespace Daltalia.FSM
 
     public void Clear()
     {
-      for (int i = this.states.Count - 1; i > 0; i--)
+      for (int i = this.states.Count - 1; i >= 0; i--)
         this.states[i].Release();
       this.states.Clear();
     }

@@ -103,7 +103,7 @@ namespace Daltalia.FSM
       {
         while (exception.InnerException != null)
           exception = exception.InnerException;
-        State.OnException(string.Format("OnEvent({0})", paramFoInvoke.GetType()), exception);
+        State.OnException(string.Format("OnEvent({0})", ev.GetType()), exception);
       }
 
       return ReactionResult.ForwardEvent;

@@ -70,7 +70,8 @@ namespace Daltalia.FSM
 			var history = new HistoryItem();
 			foreach (var t in types)
 			{
-				CreateState(root, history, t, null);
+				if (t != null)
+					CreateState(root, history, t, null);
 			}
 		}
 
@@ -364,8 +365,14 @@ namespace Daltalia.FSM
 			}
 
 			stateGuard = true;
-			del();
-			stateGuard = false;
+			try
+			{
+				del();
+			}
+			finally
+			{
+				stateGuard = false;
+			}
 		}
 	}
 }

@@ -56,13 +56,13 @@ namespace Daltalia.IO
 
             foreach (string directory in Directory.GetDirectories(appPath))
             {
-                AddDirectoryRecursive(rootPath, directory.Remove(0, rootPath.Length));
+                AddDirectoryRecursive(rootPath, directory.Remove(0, rootPath.Length + 1));
             }
 
             foreach (string fileName in Directory.GetFiles(appPath))
             {
                 Stream fileStream = File.FileStream(fileName, FileMode.Open, FileAccess.Read);
-                AddFile(fileName, fileStream);
+                AddFile(fileName.Remove(0, rootPath.Length + 1), fileStream);
                 fileStream.Close();
             }
         }

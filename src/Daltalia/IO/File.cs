@@ -13,6 +13,11 @@ namespace Daltalia.IO
             return new FileStream(Path.ConvertPath(path), mode, access);
         }
 
+        public static FileStream Open(string path, FileMode mode)
+        {
+            return new FileStream(Path.ConvertPath(path), mode);
+        }
+
         public static bool Exists(string path)
         {
             return System.IO.File.Exists(Path.ConvertPath(path));

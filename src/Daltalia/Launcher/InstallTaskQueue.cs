@@ -1,5 +1,4 @@
 using System;
-using Zip;
 using System.Collections.Generic;
 
 

@@ -91,8 +91,8 @@ namespace Daltalia.Launcher
 						if(restartMax >=0 )
 						{
 							Debug.Log(string.Format("Restarted {0} {1}", restartMax, url));
-							isRestart = true;
 							restartMax--;
+							RestartOperation();
 							return;
 						}
 					}

@@ -113,16 +113,16 @@ namespace Daltalia.Localization
                 return false;
             }
             // A null value means the name is known but not loaded. The fallback language is loaded
-            // only in this branch, not when the chosen language was already loaded earlier.
+            // in either case, since Init may have loaded the chosen language without it.
             if (curSubLanguage == null)
             {
                 LoadLanguage(lang);
                 curSubLanguage = languages[lang];
-
-                //загружаем резервный язык
-                if (curSubLanguage.reservLanguage != null && languages.ContainsKey(curSubLanguage.reservLanguage))
-                    LoadLanguage(curSubLanguage.reservLanguage);
             }
+
+            //загружаем резервный язык
+            if (curSubLanguage.reservLanguage != null && languages.ContainsKey(curSubLanguage.reservLanguage))
+                LoadLanguage(curSubLanguage.reservLanguage);
 
             if (LanguageChanged != null)
                 LanguageChanged();
@@ -154,11 +154,11 @@ namespace Daltalia.Localization
             {
                 LoadLanguage(lang);
                 curLanguage = languages[lang];
-
-                //загружаем резервный язык
-                if (curLanguage.reservLanguage != null && languages.ContainsKey(curLanguage.reservLanguage))
-                    LoadLanguage(curLanguage.reservLanguage);
             }
+
+            //загружаем резервный язык
+            if (curLanguage.reservLanguage != null && languages.ContainsKey(curLanguage.reservLanguage))
+                LoadLanguage(curLanguage.reservLanguage);
 
             if (LanguageChanged != null)
                 LanguageChanged();

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using JsonFx.Json;
 using Directory = Daltalia.IO.Directory;
 using File = Daltalia.IO.File;
 

@@ -4,7 +4,6 @@ using System.Collections;
 using Talrevan.StateSystem;
 using System.IO;
 using Daltalia.DependencyInjection;
-using Talrevan.WebCommunication;
 
 namespace Talrevan.Loading
 {

@@ -102,7 +102,7 @@ namespace Talrevan.Loading
 				isChecking = false;
 
 				// Если есть подключение к интернету, нет обновленного контента, есть старый контент
-				if (result == RelevanceResult.HasNoInetNoRelevance)
+				if (result == RelevanceResult.Okay)
 				{
 					OpenScene();
 				}

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using Talrevan.StateSystem;
-using Talrevan.WebCommunication;
 using Daltalia.DependencyInjection;
 using Daltalia.Localization;
 using System;

@@ -68,7 +68,7 @@ namespace Talrevan.StateSystem
         {
             if (manager.MainMenuBundle == null)
             {
-                LoadLevelHelper.LoadScene("Loading_Scene");
+                LoadLevelHelper.LoadScene("Loading_scene");
             }
             else
             {

@@ -77,7 +77,7 @@ namespace Talrevan.StateSystem
             {
                 Debug.LogError("no main bundle loaded");
                 // With no main bundle, this falls back to LoadMain. LoadMain loads the main menu
-                // bundle's scene, or Loading_Scene when that bundle is also missing.
+                // bundle's scene, or Loading_scene when that bundle is also missing.
                 behaviour.LoadMain();
             }
             else

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Daltalia.DependencyInjection
+{
+  public interface InjectContext
+  {
+    void AddOverrides(IEnumerable<ContextOverride> overrides);
+  }
+}

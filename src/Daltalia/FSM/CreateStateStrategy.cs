@@ -1,0 +1,9 @@
+using System;
+
+namespace Daltalia.FSM
+{
+  public interface CreateStateStrategy
+  {
+    State CreateState(Type type);
+  }
+}

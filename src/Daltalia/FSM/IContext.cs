@@ -1,0 +1,8 @@
+namespace Daltalia.FSM
+{
+  public interface IContext
+  {
+    IContext GetContext();
+    StateMachine GetOutermostContext();
+  }
+}

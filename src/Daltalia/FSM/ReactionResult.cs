@@ -1,0 +1,9 @@
+namespace Daltalia.FSM
+{
+  public enum ReactionResult
+  {
+    ForwardEvent,
+    DiscardEvent,
+    DeferEvent
+  }
+}

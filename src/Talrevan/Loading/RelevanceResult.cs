@@ -1,0 +1,10 @@
+namespace Talrevan.Loading
+{
+    public enum RelevanceResult
+    {
+        Okay,
+        Fail,
+        Error,
+        HasNoInetNoRelevance
+    }
+}

@@ -20,13 +20,13 @@ public class GUIQualitySettings : MonoBehaviourInject
 			i.onChangeEvent += OnChangeValue;
 		}
 
-		GUIQualityItem qualityItem = items.FirstOrDefault( iter => iter.name == qName );
+		GUIQualityItem qualityItem = items.FirstOrDefault( iter => iter.qualityName == qName );
 		qualityItem.GetComponent<Toggle>().isOn = true;
 	}
 
     public void OnChangeValue( GUIQualityItem item, bool val )
     {
         if( val )
-            qualitySettingsManager.SetQuality( item.name );
+            qualitySettingsManager.SetQuality( item.qualityName );
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using Daltalia.Input;
-using Daltalia.Input.Touches;
+using static Daltalia.Input.Touches;
 
 public class LowLevelTouchHook : EventTarget
 {

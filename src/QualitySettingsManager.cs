@@ -1,5 +1,6 @@
 using System;
 using Daltalia;
+using Daltalia.UserSettings;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,6 @@
 /*
  * Runs a screenshot flow in steps. OnClick hides UI, sends Signal, then shows the screenshot panel
- * and pauses time. OnShareClick or OnBackClick later restores the hidden UI and unloads the
+ * and, with PauseGame, pauses time. OnShareClick or OnBackClick later restores the hidden UI and unloads the
  * current menu. Objects in ToHide stay hidden while the panel is open. Objects in ToHideAndRestore
  * are hidden only around the signal. In the editor, sharing finishes right away; on other
  * platforms it waits for the app to resume from pause, which catchUnPause tracks.
@@ -47,7 +47,10 @@ public class ScreenShotUILogic : MonoBehaviourInject {
         }
         // Pause does not store the current scale; a later ReturnOldTimeScale reapplies the value
         // last passed to SetTimeScale.
-        Talrevan.TimeScaleManager.Pause();
+        if (PauseGame)
+        {
+            Talrevan.TimeScaleManager.Pause();
+        }
     }
 
     public void OnShareClick()

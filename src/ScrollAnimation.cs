@@ -2,7 +2,7 @@ using Daltalia.DependencyInjection;
 using UnityEngine;
 using UnityEngine.UI;
 using Daltalia.Input;
-using Daltalia.Input.Mouse;
+using static Daltalia.Input.Mouse;
 
 public class ScrollAnimation : MonoBehaviourInject, EventTarget
 {

@@ -1,5 +1,6 @@
 using Daltalia.Cameras;
 using Daltalia.DependencyInjection;
+using Daltalia.FSM;
 
 namespace Daltalia.ApplicationStates
 {   
@@ -18,6 +19,16 @@ namespace Daltalia.ApplicationStates
         public override void RegisterTypes(Container container)
         {
             container.RegisterType<ApplicationFSM.OrbitView>(new LifetimeExternalControll());
+        }
+    }
+
+    // The application state machine that FSMStateHook components and the state nodes inject; a new one per level, like OrbitView.
+    [ModuleDependency(typeof(StateMachineModule))]
+    public class ApplicationFSMModule : Module
+    {
+        public override void RegisterTypes(Container container)
+        {
+            container.RegisterType<ApplicationFSM>(new LifetimeExternalControll());
         }
     }
 }

@@ -17,8 +17,8 @@ namespace Daltalia.Cameras
 		protected override void OnEnable()
 		{
 			base.OnEnable();
-			cameraActionsLocker.Activate();
 			cameraActionsLocker.OnStateChanged += UpdateActionsSubscription;
+			cameraActionsLocker.Activate();
 		}
 
 		protected override void OnDisable()

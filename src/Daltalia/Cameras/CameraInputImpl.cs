@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using Daltalia.DependencyInjection;
 using Daltalia.Input;
-using Daltalia.Input.Axis;
-using Daltalia.Input.Keyboard;
+using static Daltalia.Input.Axis;
+using static Daltalia.Input.Keyboard;
 using Daltalia.ScreenMouseLockerSystem;
 
 namespace Daltalia.Cameras
@@ -39,7 +39,7 @@ namespace Daltalia.Cameras
 
 		public void RemoveAllAxisHandlers()
 		{
-			inputSystem.Unsubscribe(this);
+			inputSystem.Unsubscribe((Axis.EventTarget)this);
 			nameToHandlerDictionary.Clear();
 		}
 

@@ -13,6 +13,9 @@ namespace Daltalia.Cameras
 		[Inject]
 		private readonly SuperSphere superSphere;
 
+		[Inject]
+		private readonly InteractiveCameraMechanic cameraMechanic;
+
 		private bool enableSuperSphere;
 
 		protected override void Update()
@@ -21,9 +24,17 @@ namespace Daltalia.Cameras
 			if (enableSuperSphere) superSphere.Update();
 		}
 
+		protected override void UpdateActionsSubscription()
+		{
+			base.UpdateActionsSubscription();
+			SubscribeUnsubscribeActions(cameraMechanic);
+		}
+
 		[AfterInject]
 		private void InteractiveCameraInject()
 		{
+			cameraMechanic.Controller = TransformController;
+			OnTeleport += cameraMechanic.OnTeleport;
 			enableSuperSphere = superSphere != null && settingsValues.Any(item => item as SuperSphereSettings != null);
 			if (enableSuperSphere) superSphere.Camera = this;
 		}

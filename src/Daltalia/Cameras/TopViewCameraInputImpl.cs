@@ -2,7 +2,7 @@ using Daltalia.DependencyInjection;
 using System;
 using UnityEngine;
 using Daltalia.Input;
-using Daltalia.Input.Mouse;
+using static Daltalia.Input.Mouse;
 using EventTarget = Daltalia.Input.Mouse.EventTarget;
 using Event = Daltalia.Input.Mouse.Event;
 using EventType = Daltalia.Input.Mouse.EventType;

@@ -122,8 +122,7 @@ namespace Daltalia.Cameras
 			if (cam != null)
 			{
 				eventsProxy = cam.gameObject.AddComponent<CameraEventsProxy>();
-				eventsProxy.hideFlags = HideFlags.DontSave;
-				eventsProxy.hideFlags = HideFlags.NotEditable;
+				eventsProxy.hideFlags = HideFlags.DontSave | HideFlags.NotEditable;
 				eventsProxy.OnPreCullEvent += OnPreCullHandler;
 				eventsProxy.OnPreRenderEvent += OnPreRenderHandler;
 				eventsProxy.OnPostRenderEvent += OnPostRenderHandler;
@@ -197,6 +196,12 @@ namespace Daltalia.Cameras
 
 			context.Add(gameObject, typeof(GameObject), "controlledTransform");
 			context.Add(this, typeof(DaltaliaCamera));
+		}
+
+		[AfterInject]
+		void RegisterUnityCamera()
+		{
+			cameraManager.RegisterCamera(this);
 		}
 
 		[InjectMethod]

@@ -102,12 +102,12 @@ namespace Daltalia.InfoMarkers
 
                     if (shortCaptionText == null && !string.IsNullOrEmpty(shortCaptionTextLocalPath))
                     {
-                        shortCaptionText = uiGameObjectRectTransform.gameObject.GetComponent<Text>(true, shortCaptionTextLocalPath);
+                        shortCaptionText = uiGameObjectRectTransform.gameObject.GetComponent<Text>(true, shortCaptionTextLocalPath, false);
                     }
 
                     if (captionImage == null && !string.IsNullOrEmpty(captionImageLocalPath))
                     {
-                        captionImage = uiGameObjectRectTransform.gameObject.GetComponent<Image>(true, captionImageLocalPath);
+                        captionImage = uiGameObjectRectTransform.gameObject.GetComponent<Image>(true, captionImageLocalPath, false);
                     }
 
                     if (captionText != null)
@@ -149,7 +149,7 @@ namespace Daltalia.InfoMarkers
                     {
                         button =
                             uiGameObjectRectTransform.gameObject.GetComponent<Button>(
-                                true, "Root/Button");
+                                true, "Root/Button", false);
 
                         if (button != null)
                         {

@@ -111,7 +111,6 @@ namespace Daltalia.InfoMarkers
                         activeInfoMarkersGroups[type] = activeGroup;
                     }
                     activeGroup.infoMarkers.Add(marker);
-                    activeInfoMarkersGroups.Clear();
                 }
             }
 

@@ -44,7 +44,7 @@ namespace Daltalia.InfoMarkers
 
         void OnContextButtonClick(InfoMarker infoMarker)
         {
-            Vector3 position = Input.mousePosition;
+            Vector3 position = UnityEngine.Input.mousePosition;
             if (Mathf.Abs(position.x - Screen.width / 2) < 3)
             {
                 if (Mathf.Abs(position.y - Screen.height / 2) < 20)

@@ -24,4 +24,31 @@ public abstract class InputEventBase : InputEvent
         handled = true;
     }
 }
+
+public interface InputSystem
+{
+	void Subscribe(Axis.EventTarget target, string axisName);
+	void Subscribe(Axis.EventTarget target, string axisName, Axis.SendMode sendMode);
+	void Unsubscribe(Axis.EventTarget target, string axisName);
+	void Unsubscribe(Axis.EventTarget target);
+
+	void Subscribe(Keyboard.EventTarget target);
+	void Subscribe(Keyboard.EventTarget target, UnityEngine.KeyCode keyCode);
+	void Unsubscribe(Keyboard.EventTarget target, UnityEngine.KeyCode keyCode);
+	void Unsubscribe(Keyboard.EventTarget target);
+
+	void Subscribe(Mouse.EventTarget target);
+	void Unsubscribe(Mouse.EventTarget target);
+
+	void Subscribe(Touches.EventTarget target);
+	void Subscribe(Touches.EventTarget target, int fingerID);
+	void Unsubscribe(Touches.EventTarget target);
+
+	void Subscribe(VirtualButtons.EventTarget target, string virtualButtonName, VirtualButtons.ButtonState mask);
+	void Unsubscribe(VirtualButtons.EventTarget target, string virtualButtonName);
+	void Unsubscribe(VirtualButtons.EventTarget target);
+
+	void UnsubscribeAll(InputEventTarget target);
+	System.Collections.Generic.IEnumerable<InputSubSystem> SubSystems { get; }
+}
 }

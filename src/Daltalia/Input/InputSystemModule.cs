@@ -1,3 +1,4 @@
+using System;
 using Daltalia.DependencyInjection;
 
 namespace Daltalia.Input
@@ -10,8 +11,10 @@ public class InputSystemModule : Module
 
     public override void RegisterTypes( Container container )
     {
-		container.RegisterType<HandlersPriorityManager,          HandlersPriorityManagerExtendedImpl>(new LifetimeSingleton());
-		container.RegisterType<HandlersPriorityManagerExtended,  HandlersPriorityManagerExtendedImpl>(new LifetimeSingleton());
+		// One lifetime for both interfaces: one table, so the refresher's changes reach the subsystems.
+		var priorityManagerLifetime = new LifetimeSingleton();
+		container.RegisterType<HandlersPriorityManager,          HandlersPriorityManagerExtendedImpl>(priorityManagerLifetime);
+		container.RegisterType<HandlersPriorityManagerExtended,  HandlersPriorityManagerExtendedImpl>(priorityManagerLifetime);
 		container.RegisterType<InputHandlersRefresher,           InputHandlersRefresherImpl>();
 		container.RegisterType<Axis.SubSystem>();
 		container.RegisterType<Keyboard.SubSystem>();

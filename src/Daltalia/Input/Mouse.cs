@@ -134,7 +134,7 @@ namespace Daltalia.Input
                         }
                     }
 
-                    if (this.mouseButtons != mouseButtonsDown)
+                    if (this.mouseButtons != mouseButtons)
                     {
                         var downDirtyButtons = (this.mouseButtons ^ mouseButtons);
                         var mouseButtonsMask = 1;

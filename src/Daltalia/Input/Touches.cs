@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Daltalia.DependencyInjection;
 using Daltalia.Misc;
@@ -214,7 +215,7 @@ namespace Daltalia.Input
                 var currentTouches = touchesManager.FrameTouches;
                 foreach (var touch in currentTouches)
                 {
-                    foreach (var eventTarget in subscribedTouches)
+                    foreach (var eventTarget in subscribedTouches.ToArray())
                     {
                         int fingerId;
                         if (fingerIds.TryGetValue(eventTarget, out fingerId))

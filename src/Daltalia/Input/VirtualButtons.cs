@@ -56,7 +56,7 @@ namespace Daltalia.Input
 
             public void Subscribe(EventTarget target, string virtualButtonName, ButtonState mask)
             {
-                var priority = priorityManager.GetHandlerPriority<Axis.Event>(target);
+                var priority = priorityManager.GetHandlerPriority<Event>(target);
                 subscribedHandlersMask[target] = mask;
                 subscribedVirtualKeys.Subscribe(target, virtualButtonName, priority);
             }

@@ -132,7 +132,8 @@ namespace Daltalia.Localization
 
         public string GetLanguageNameByShortName(string shortName)
         {
-            var lang = languages.Values.FirstOrDefault(x => x.shortName == shortName);
+            // Loads each language in turn: a language not loaded yet is still null in the table.
+            var lang = GetLanguagesList().Select(LoadLanguage).FirstOrDefault(x => x.shortName == shortName);
             return lang != null ? lang.name : null;
         }
 

@@ -158,6 +158,7 @@ namespace UnityEngine
         internal static void DestroyGameObjects(IEnumerable<GameObject> roots)
         {
             List<GameObject> all = roots.Where(Object.IsAlive).SelectMany(GameObject.Descendants).Distinct().ToList();
+            HashSet<GameObject> set = new HashSet<GameObject>(all);
             foreach (GameObject g in all)
                 foreach (Component c in g.m_Components.ToArray())
                     if (c.m_Enabled && !c.m_Destroyed) { c.m_Enabled = false; Messages.Call(c, "OnDisable"); }
@@ -171,7 +172,7 @@ namespace UnityEngine
             {
                 if (g.m_Destroyed) continue;
                 Transform t = g.transform;
-                if (t.m_Parent != null && !all.Contains(t.m_Parent.gameObject)) t.m_Parent.m_Children.Remove(t);
+                if (t.m_Parent != null && !set.Contains(t.m_Parent.gameObject)) t.m_Parent.m_Children.Remove(t);
                 else if (t.m_Parent == null) RemoveRoot(g);
                 g.m_Destroyed = true;
                 foreach (Component c in g.m_Components) c.m_Destroyed = true;

@@ -31,6 +31,7 @@ namespace UnityEngine
             Transform tr = (Transform)Activator.CreateInstance(transformType, true);
             tr.m_GameObject = this;
             m_Components.Add(tr);
+            if (!register) return;
             m_Scene = Engine.TargetScene;
             Engine.Register(this);
         }

@@ -67,7 +67,7 @@ namespace Daltalia.Input.Actions
                 inputSystem.Subscribe(this);
             var index = singleTouchBinds.IndexOfKey(bindActionContainer.bind.priority);
             if (index != -1)
-                Debug.LogWarning(string.Format("Can not subscribe bind [{0}], already subscribed hadnler [{1}] with priority [{2}]", bindActionContainer.bind, singleTouchBinds[index], bindActionContainer.bind.priority));
+                Debug.LogWarning(string.Format("Can not subscribe bind [{0}], already subscribed hadnler [{1}] with priority [{2}]", bindActionContainer.bind, singleTouchBinds.Values[index], bindActionContainer.bind.priority));
             else if (!singleTouchBinds.ContainsValue(bindActionContainer))
                 singleTouchBinds.Add(bindActionContainer.bind.priority, bindActionContainer);
         }

@@ -14,6 +14,7 @@ namespace Daltalia.Input.Actions
             if (!UnityEngine.Input.touchSupported || Application.platform == RuntimePlatform.WebGLPlayer)
                 container.RegisterType<ActionsManagerExtension, AxisBindManager>("Axis");
             container.RegisterType<ActionsManagerExtension, InputActionRawTouchBindManager>("Input Raw Touch");
+            container.RegisterType<ActionsManagerExtension, VirtualButtonsBindManager>("Virtual Buttons");
         }
     }
 }

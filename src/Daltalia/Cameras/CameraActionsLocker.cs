@@ -1,0 +1,13 @@
+using System;
+
+namespace Daltalia.Cameras
+{
+	public interface CameraActionsLocker
+	{
+		bool IsActionsBlocked { get; set; }
+		event Action OnStateChanged;
+
+		void Activate();
+		void Deactivate();
+	}
+}

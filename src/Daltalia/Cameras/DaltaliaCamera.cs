@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+
+namespace Daltalia.Cameras
+{
+	public interface DaltaliaCamera
+	{
+		string Name { get; }
+		bool Active { get; set; }
+		Vector3 Position { get; }
+		Quaternion Rotation { get; }
+		TransformController TransformController { get; }
+
+		event Action<DaltaliaCamera> PreCull;
+		event Action<DaltaliaCamera> PreRender;
+		event Action<DaltaliaCamera> PostRender;
+		event Action<DaltaliaCamera> ActiveChanged;
+
+		void Teleport(Vector3 position, Quaternion rotation);
+
+		object FindComponent(Type type);
+	}
+
+	public static class DaltaliaCameraExtensions
+	{
+		public static T FindComponent<T>(this DaltaliaCamera camera)
+		{
+			return (T)camera.FindComponent(typeof(T));
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace Daltalia.Cameras
+{
+	public interface OrbitViewDaltaliaCamera : DaltaliaCamera
+	{
+	}
+}

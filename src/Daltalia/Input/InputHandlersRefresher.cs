@@ -1,0 +1,7 @@
+namespace Daltalia.Input
+{
+public interface InputHandlersRefresher
+{
+	void Refresh();
+}
+}

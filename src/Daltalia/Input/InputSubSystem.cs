@@ -1,0 +1,9 @@
+namespace Daltalia.Input
+{
+	public interface InputSubSystem
+	{
+		void Unsubscribe(InputEventTarget target);
+
+		void Update();
+	}
+}

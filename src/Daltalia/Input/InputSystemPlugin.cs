@@ -1,0 +1,7 @@
+namespace Daltalia.Input
+{
+	public interface InputSystemPlugin
+	{
+		void Attach(InputSystem inputSystem);
+	}
+}

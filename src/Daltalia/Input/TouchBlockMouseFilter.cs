@@ -1,0 +1,7 @@
+namespace Daltalia.Input
+{
+    public interface TouchBlockMouseFilter
+    {
+        bool Active { get; set; }
+    }
+}

@@ -1,0 +1,385 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Reflection;
+using System.Threading;
+using Daltalia.DependencyInjection;
+using Daltalia.IO.Tools;
+using Talrevan.AssetBundles;
+using Talrevan.Init;
+using Talrevan.Loading;
+using Talrevan.StateSystem.UI;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using Server = ContentServer.Server;
+
+namespace Game.Tests.Content
+{
+    // The content jobs of issue 7, against the content server stand-in started in-process on a free loopback port.
+    public class ContentTests : IDisposable
+    {
+        readonly string work = Path.Combine(Path.GetTempPath(), "content-tests-" + Guid.NewGuid().ToString("N"));
+        readonly string served;
+        readonly Server server;
+
+        public ContentTests()
+        {
+            Restart();
+            Directory.CreateDirectory(work);
+            served = Path.Combine(work, "served");
+            Server.Pack(Path.Combine(AppContext.BaseDirectory, "Content"), served);
+            server = new Server(served);
+            server.Start();
+            HostInfoService.Instance.HostURL = server.Url;
+            DeleteFolder(Path.Combine(Application.persistentDataPath, InstallMenu.ContentFolderName));
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+            Restart();
+            DeleteFolder(Path.Combine(Application.persistentDataPath, InstallMenu.ContentFolderName));
+            DeleteFolder(work);
+        }
+
+        static string MenuFolder { get { return Path.Combine(Application.persistentDataPath, "3dcontent", "1.0.0", "menu"); } }
+
+        static void DeleteFolder(string path)
+        {
+            if (Directory.Exists(path))
+                Directory.Delete(path, true);
+        }
+
+        // The application stops and starts again: every object and every container singleton goes.
+        static void Restart()
+        {
+            EngineHost.Reset();
+            typeof(RootContext).GetField("container", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        static bool RunUntil(Func<bool> done, int seconds = 15)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+            while (!done())
+            {
+                if (DateTime.UtcNow > end)
+                    return false;
+                EngineHost.RunFrame();
+                Thread.Sleep(1);
+            }
+            return true;
+        }
+
+        static bool SceneIs(string name) { return SceneManager.GetActiveScene().name == name; }
+
+        // The boot scene as the start builds it: the install menu with its text, slider and error panels.
+        static InstallMenu Boot()
+        {
+            InstallMenu menu = null;
+            EngineHost.RegisterScene("Loading_scene", () =>
+            {
+                GameObject root = new GameObject("Loading");
+                root.AddComponent<RootContext>();
+                menu = root.AddComponent<InstallMenu>();
+                menu.BundleID = "menu";
+                menu.text = new GameObject("Text").AddComponent<Text>();
+                menu.ProgressSlider = new GameObject("Slider").AddComponent<Slider>();
+                menu.NoInetNoCacheObj = new GameObject("NoInetNoCache");
+                menu.NoInetHasCacheObj = new GameObject("NoInetHasCache");
+                menu.NoInetNoCacheObj.SetActive(false);
+                menu.NoInetHasCacheObj.SetActive(false);
+            });
+            EngineHost.LoadScene("Loading_scene");
+            return menu;
+        }
+
+        string ServerETag(string path)
+        {
+            GetRemoteMd5 head = new GetRemoteMd5();
+            int size;
+            string eTag;
+            head.In(server.Url + path, out size, out eTag);
+            Assert.True(RunUntil(() => !head.UpdateProgress(out size, out eTag)));
+            Assert.False(head.error);
+            return eTag;
+        }
+
+        [Fact]
+        public void BootInstallsTheMenuPackageWithProgressAndOpensTheMainMenu()
+        {
+            InstallMenu menu = Boot();
+            float shown = 0;
+            Assert.True(RunUntil(() => { shown = Math.Max(shown, menu ? menu.ProgressSlider.value : shown); return SceneIs("MainMenu"); }));
+
+            Assert.True(shown > 0);
+            Assert.True(File.Exists(Path.Combine(MenuFolder, "menu.ab")));
+            Assert.True(File.Exists(Path.Combine(MenuFolder, "desc.xml")));
+            Assert.False(Directory.Exists(Path.Combine(MenuFolder, "temp")));
+            Assert.Equal(ServerETag("/1.0.0/menu/android/data.bin"), DistributiveDesc.Load(MenuFolder + "/bindesc.xml").Data[0].md5);
+        }
+
+        [Fact]
+        public void StartedAgainItUsesTheCopyRunsItOfflineOrTriesAgain()
+        {
+            Boot();
+            Assert.True(RunUntil(() => SceneIs("MainMenu")));
+            DateTime installed = File.GetLastWriteTimeUtc(MenuFolder + "/bindesc.xml");
+
+            // The ETag is unchanged: the installed copy opens without a download.
+            Restart();
+            Boot();
+            Assert.True(RunUntil(() => SceneIs("MainMenu")));
+            Assert.Equal(installed, File.GetLastWriteTimeUtc(MenuFolder + "/bindesc.xml"));
+
+            // The server is down and a copy is installed: "run old" opens it.
+            server.Stop();
+            Restart();
+            InstallMenu menu = Boot();
+            Assert.True(RunUntil(() => menu.NoInetHasCacheObj.activeSelf));
+            menu.ClickRunOld();
+            Assert.True(RunUntil(() => SceneIs("MainMenu")));
+
+            // No copy: the error panel, then "try again" once the server is back.
+            DeleteFolder(MenuFolder);
+            Restart();
+            menu = Boot();
+            Assert.True(RunUntil(() => menu.NoInetNoCacheObj.activeSelf));
+            Assert.False(menu.NoInetHasCacheObj.activeSelf);
+            server.Start();
+            menu.ClickTryAgain();
+            Assert.True(RunUntil(() => SceneIs("MainMenu")));
+        }
+
+        [Fact]
+        public void APackageChangedOnTheServerIsInstalledAgain()
+        {
+            Boot();
+            Assert.True(RunUntil(() => SceneIs("MainMenu")));
+
+            string content = Path.Combine(work, "content");
+            Directory.CreateDirectory(Path.Combine(content, "1.0.0", "menu"));
+            File.WriteAllText(Path.Combine(content, "1.0.0", "menu", "menu.ab"), "scene: Assets/Scenes/NewMenu.unity\n");
+            Server.Pack(content, served);
+
+            Restart();
+            Boot();
+            Assert.True(RunUntil(() => SceneIs("NewMenu")));
+            Assert.Equal(ServerETag("/1.0.0/menu/android/data.bin"), DistributiveDesc.Load(MenuFolder + "/bindesc.xml").Data[0].md5);
+        }
+
+        [Fact]
+        public void FailedDownloadsReportAnErrorAndFreeTheirSlot()
+        {
+            // Two downloads run at once: a failure that kept its slot would stall the third.
+            for (int i = 0; i < 3; i++)
+            {
+                FileInstaller installer = new FileInstaller();
+                bool failed = false;
+                installer.Error += (s, e) => failed = true;
+                float progress;
+                string folder = Path.Combine(work, "missing" + i);
+                installer.In(server.Url + "/missing" + i + "/android/data.bin", folder + "/.bin", folder, "missing" + i, "missing" + i, "", out progress);
+                Assert.True(RunUntil(() => !installer.UpdateProgress(out progress) && failed));
+                Assert.False(installer.IsInstalling(server.Url + "/missing" + i + "/android/data.bin"));
+            }
+        }
+
+        [Fact]
+        public void ItemsListBuildsATilePerItemAndTheTileOpensItsLink()
+        {
+            EngineHost.RegisterScene("Menu", () =>
+            {
+                GameObject root = new GameObject("Menu");
+                root.AddComponent<RootContext>();
+                GameObject template = new GameObject("Template");
+                template.SetActive(false);
+                MainMenuOpenURLTemplate tile = template.AddComponent<MainMenuOpenURLTemplate>();
+                tile.textName = new GameObject("Name").AddComponent<Text>();
+                tile.textName.transform.SetParent(template.transform);
+                tile.image = template.AddComponent<Image>();
+                template.AddComponent<OpenURL>();
+                MainMenuItemsList list = root.AddComponent<MainMenuItemsList>();
+                list.panel = new GameObject("Panel");
+                list.defaultTemplate = template;
+                MainMenuOpenURL item = new GameObject("Site").AddComponent<MainMenuOpenURL>();
+                item.transform.SetParent(root.transform);
+                item.nameItem = "Site";
+                item.openURL = "http://127.0.0.1/site";
+            });
+            EngineHost.LoadScene("Menu");
+            EngineHost.RunFrame();
+
+            Transform panel = GameObject.Find("Panel").transform;
+            Assert.Equal(1, panel.childCount);
+            Assert.Equal("Site", panel.GetChild(0).GetComponent<MainMenuOpenURLTemplate>().textName.text);
+            panel.GetChild(0).GetComponent<OpenURL>().OnOpenURL();
+            Assert.Equal("http://127.0.0.1/site", EngineHost.LastOpenedURL);
+        }
+
+        // Each loader in a scene of its own, loading what it names.
+        [Fact]
+        public void TheLoadersLoadWhatTheyName()
+        {
+            string bundle = server.Url + "/raw/main.ab";
+            Action afterLoad = null;
+            Func<GameObject, Func<bool>>[] loaders =
+            {
+                go => { go.AddComponent<SimpleAsyncLoader>().NextSceneName = "Next"; return () => SceneIs("Next"); },
+                go => { go.AddComponent<WaitAndLoadLevel>().LevelToLoadName = "Next"; return () => SceneIs("Next"); },
+                go =>
+                {
+                    AsyncLoaderWithProgressBar l = go.AddComponent<AsyncLoaderWithProgressBar>();
+                    l.NextSceneName = "Next";
+                    l.ProgressSlider = go.AddComponent<Slider>();
+                    return () => SceneIs("Next");
+                },
+                go =>
+                {
+                    WaitAndLoadLevelAsync l = go.AddComponent<WaitAndLoadLevelAsync>();
+                    l.LevelToLoadName = "Next";
+                    l.Rect = go.AddComponent<RectTransform>();
+                    return () => SceneIs("Next");
+                },
+                go =>
+                {
+                    AsyncLoaderByInstallSystem l = go.AddComponent<AsyncLoaderByInstallSystem>();
+                    l.BundleURL = server.Url + "/1.0.0/weapon/android/data.bin";
+                    l.SaveFolder = "weapon";
+                    l.Rect = go.AddComponent<RectTransform>();
+                    return () => SceneIs("WeaponMenu");
+                },
+                go =>
+                {
+                    AsyncLoaderFromAssetBundle l = go.AddComponent<AsyncLoaderFromAssetBundle>();
+                    l.BundleURL = bundle;
+                    l.Rect = go.AddComponent<RectTransform>();
+                    return () => SceneIs("WeaponInfo");
+                },
+                go =>
+                {
+                    PrefabLoading l = go.AddComponent<PrefabLoading>();
+                    l.BundleURL = bundle;
+                    l.AssetName = "Weapon";
+                    afterLoad = l.StartLoading;
+                    return () => GameObject.Find("Weapon(Clone)") != null;
+                },
+                go =>
+                {
+                    TestLoading l = go.AddComponent<TestLoading>();
+                    l.BundleURL = bundle;
+                    l.AssetName = "Weapon";
+                    afterLoad = l.StartLoading;
+                    return () => GameObject.Find("Weapon(Clone)") != null;
+                },
+            };
+            Directory.CreateDirectory(Path.Combine(served, "raw"));
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "Content", "1.0.0", "weapon", "main.ab"), Path.Combine(served, "raw", "main.ab"));
+            for (int i = 0; i < loaders.Length; i++)
+            {
+                Restart();
+                Func<bool> done = null;
+                afterLoad = null;
+                EngineHost.RegisterScene("Loader", () =>
+                {
+                    GameObject go = new GameObject("Loader");
+                    go.AddComponent<RootContext>();
+                    done = loaders[i](go);
+                });
+                EngineHost.LoadScene("Loader");
+                if (afterLoad != null)
+                    afterLoad();
+                Assert.True(RunUntil(done), "loader " + i);
+            }
+            DeleteFolder(Path.Combine(Application.persistentDataPath, "weapon"));
+        }
+
+        [Fact]
+        public void StoragePersistentDataUnpacksOncePerTimeStamp()
+        {
+            MemoryStream pack = new MemoryStream();
+            new Daltalia.IO.FileSystemEncoder(pack).AddFile("data.txt", new MemoryStream(new byte[] { 65, 66 }));
+            TextAsset asset = new TextAsset(Convert.ToBase64String(pack.ToArray()));
+            string unpacked = Daltalia.IO.Path.ConvertPath("($builddata)/data.txt");
+            Action<string> wake = stamp =>
+            {
+                Restart();
+                GameObject go = new GameObject("Storage");
+                go.SetActive(false);
+                StoragePersistentData storage = go.AddComponent<StoragePersistentData>();
+                storage.TextAsset = asset;
+                storage.TimeStamp = stamp;
+                go.SetActive(true);
+            };
+
+            // The build data of the other tests is kept aside meanwhile.
+            string buildData = Daltalia.IO.Path.ConvertPath("($builddata)"), kept = Path.Combine(work, "builddata");
+            if (Directory.Exists(buildData))
+                Directory.Move(buildData, kept);
+            try
+            {
+                wake("1");
+                Assert.Equal("AB", File.ReadAllText(unpacked));
+                File.WriteAllText(unpacked, "changed");
+                wake("1");
+                Assert.Equal("changed", File.ReadAllText(unpacked));
+                wake("2");
+                Assert.Equal("AB", File.ReadAllText(unpacked));
+            }
+            finally
+            {
+                DeleteFolder(buildData);
+                if (Directory.Exists(kept))
+                    Directory.Move(kept, buildData);
+            }
+        }
+
+        [Fact]
+        public void VfsToolsAndTheMd5AndVersionHelpersDoTheirPart()
+        {
+            // A deflated pack: the table's end, one entry (path, offset, length), then the data.
+            MemoryStream raw = new MemoryStream();
+            BinaryWriter writer = new BinaryWriter(raw);
+            writer.Write(0L);
+            writer.Write("dir/a.txt");
+            writer.Write(0L);
+            writer.Write(3L);
+            long tableEnd = raw.Position;
+            writer.Write(new byte[] { 120, 121, 122 });
+            raw.Position = 0;
+            writer.Write(tableEnd);
+            raw.Position = tableEnd - 16;
+            writer.Write(tableEnd);
+            MemoryStream deflated = new MemoryStream();
+            using (DeflateStream deflate = new DeflateStream(deflated, CompressionLevel.Optimal, true))
+                deflate.Write(raw.ToArray(), 0, (int)raw.Length);
+
+            global::FileSystemDecoder decoder = new global::FileSystemDecoder(deflated.ToArray());
+            Assert.True(decoder.FileExists("dir/a.txt"));
+            decoder.ExtractAll(work);
+            string file = Path.Combine(work, "dir", "a.txt");
+            Assert.Equal("xyz", File.ReadAllText(file));
+
+            Assert.Equal("d16fb36f0911f878998c136191af705e", MD5Hash.GetMD5Hash(file));
+            Assert.Equal("1.2.0", VersionDescTools.GetBundlesVersion("1.2.3"));
+            Assert.Equal("1.0.0", VersionDesc.Data.version);
+            Assert.Equal("http://127.0.0.1:48931", ((HostInfoSettings)Resources.Load("HostInfo")).hostURLs[0]);
+        }
+
+        [Fact]
+        public void MainInitRegistersForPush()
+        {
+            string logged = null;
+            Application.logMessageReceived += Log;
+            new GameObject("Init").AddComponent<MainInit>();
+            Application.logMessageReceived -= Log;
+
+            Assert.True(UTNotifications.Manager.Instance.Initialized);
+            Assert.Equal("registration Id is " + UTNotifications.Manager.Instance.RegistrationId, logged);
+            Assert.Equal(60, Application.targetFrameRate);
+
+            void Log(string message, string stack, LogType type) { logged = message; }
+        }
+    }
+}

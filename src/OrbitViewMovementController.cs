@@ -5,8 +5,8 @@ using Daltalia.ActionsSystem;
 using Daltalia.Cameras;
 using Daltalia.DependencyInjection;
 using Daltalia.Input;
-using Daltalia.Input.Mouse;
-using Daltalia.Input.Touches;
+using static Daltalia.Input.Mouse;
+using static Daltalia.Input.Touches;
 using UnityEngine;
 using Event = Daltalia.Input.Mouse.Event;
 using Daltalia.UI;
@@ -470,7 +470,7 @@ public class OrbitViewMovementController : MonoBehaviourInject, Mouse.EventTarge
             var camera = orbitViewCamera.FindComponent<Camera>();
             float dist2 = dist - lastZoomFingerDistance;
             float cmDelta2 = dist2 / ScreenDPIAverage * InchToCM * ((0.5f + curDistPercent) * zoomDistanceDependentMult);
-            orbitViewCamera.Target -= camera.transform.forward * cmDelta2 * zoomLimitMoveSpeedMult * movementSpeed;
+            orbitViewCamera.Target += camera.transform.forward * cmDelta2 * zoomLimitMoveSpeedMult * movementSpeed;
             InitZoom();
         }
         else

@@ -13,8 +13,8 @@ using System.Linq;
 using Daltalia.Cameras;
 using Daltalia.DependencyInjection;
 using Daltalia.Input;
-using Daltalia.Input.Mouse;
-using Daltalia.Input.Touches;
+using static Daltalia.Input.Mouse;
+using static Daltalia.Input.Touches;
 using Daltalia.UI;
 using UnityEngine;
 using Talrevan.StateSystem;
@@ -433,10 +433,9 @@ public class RayCastController : MonoBehaviourInject, Daltalia.Input.Mouse.Event
             var currentAction = (ast != null) ? ast.CurrentAction : null;
 
             // Any one of three tests lets the tap through: the release hit matches the current
-            // action, the current action matches itself (true whenever an action is running), or
-            // the release hit matches the press hit. With no action running, a tap must therefore
-            // end on the part it started on.
-            if ( !ValidateHit(currentAction, raycastableComponent) && !ValidateHit(currentAction, (RayCastable)currentAction) && !ValidateHit(raycastableComponent, raycastableForDownEvent) )
+            // action, the press hit matches the current action, or the release hit matches the
+            // press hit. With no action running, a tap must therefore end on the part it started on.
+            if ( !ValidateHit(currentAction, raycastableComponent) && !ValidateHit(currentAction, raycastableForDownEvent) && !ValidateHit(raycastableComponent, raycastableForDownEvent) )
             {
                 return;
             }

@@ -7,7 +7,7 @@
 using UnityEngine;
 using Daltalia.DependencyInjection;
 using Daltalia.Input;
-using Daltalia.Input.Mouse;
+using static Daltalia.Input.Mouse;
 using System;
 using Talrevan.StateSystem;
 using Daltalia.Cameras;

@@ -12,7 +12,7 @@ public class UpdateComboListFromInputField : MonoBehaviour
     /// callback for inputfied onChanged event
     /// </summary>
     /// <param name="inputField"></param>
-    public void UpdateFromInputField(InputField inputField)
+    public void UpdateFromInputField(UnityEngine.UI.InputField inputField)
     {
         var text = inputField.text;
         UpdateFromInputFieldByMask(text);

@@ -1,10 +1,10 @@
 using System;
 using UnityEngine;
-using Daltalia.ApplicationStates.ApplicationFSM;
+using static Daltalia.ApplicationStates.ApplicationFSM;
 using Daltalia.Cameras;
 using Daltalia.FSM;
 using Daltalia.ApplicationStates;
-using Daltalia.ApplicationStates.ApplicationFSM.Navigation;
+using static Daltalia.ApplicationStates.ApplicationFSM.Navigation;
 [NodePath("Actions/AppState/Navigation")]
 [FriendlyName("Navigation Walk State")]
 public class uScriptAct_NavigationWalkState : uScriptLogicAppState<Walk> {

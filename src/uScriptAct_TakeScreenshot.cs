@@ -45,7 +45,7 @@ public class uScriptAct_TakeScreenshot : uScriptLogicInject {
         screenshot.Processor.OnBeforeTakeScreenshot += OnBeforeTakingScreenshot;
         screenshot.Processor.OnAfterScreenshotTaken += OnScreenshotTaken;
 
-        screenshotFilePath = "/sdcard/DCIM/Screenshots/";
+        screenshotFilePath = Application.persistentDataPath + "/Screenshots/";
 
         if (!Directory.Exists(screenshotFilePath))
             Directory.CreateDirectory(screenshotFilePath);

@@ -2,7 +2,6 @@
  * Injects uScript logic and event objects through the container by subscribing to their static
  * InjectEvent when the module registers its types.
  */
-using System.Runtime.Remoting.Activation;
 using Daltalia.DependencyInjection;
 
 public class uScriptDependencyInjectionIntegrationModule : Module

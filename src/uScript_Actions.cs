@@ -5,11 +5,11 @@ using Daltalia.ActionsSystem;
 using UnityEngine.UI;
 using System;
 using Daltalia.Input;
-using Daltalia.Input.Mouse;
+using static Daltalia.Input.Mouse;
 using UnityEngine;
 using System.Linq;
 using Daltalia.ApplicationStates;
-using Daltalia.ApplicationStates.ApplicationFSM;
+using static Daltalia.ApplicationStates.ApplicationFSM;
 using Daltalia.ContentStates;
 using Daltalia.FSM;
 

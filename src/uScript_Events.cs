@@ -7,7 +7,7 @@ using Daltalia.Input;
 using UnityEngine;
 using Daltalia.ApplicationStates;
 using Daltalia.ContentStates;
-using Daltalia.Input.Mouse;
+using static Daltalia.Input.Mouse;
 
 [NodePath("Events/Input System")]
 [FriendlyName("Mouse Button Event","")]

@@ -7,7 +7,7 @@ using Daltalia.Input;
 using UnityEngine;
 using System.Linq;
 using Daltalia.ApplicationStates;
-using Daltalia.ApplicationStates.ApplicationFSM;
+using static Daltalia.ApplicationStates.ApplicationFSM;
 using Daltalia.ContentStates;
 using Daltalia.FSM;
 
@@ -25,7 +25,7 @@ public class uScriptAct_QualitySettingsSetShadowDistance : uScriptLogic
 
 	public void In([FriendlyName("Value", "")] float Value)
 	{
-		QualitySettings.shadowDistance = Value;
+		UnityEngine.QualitySettings.shadowDistance = Value;
 	}
 }
 

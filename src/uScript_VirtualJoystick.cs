@@ -13,7 +13,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using JsonFx.Json;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using System.Linq;

@@ -12,6 +12,8 @@ namespace Start
     public static void Build()
     {
       new GameObject("RootContext").AddComponent<RootContext>();
+      BootContent.Build();
+      BootInfo.Build();
     }
   }
 }

@@ -156,6 +156,13 @@ namespace JPEGConverter
 
         int WriteBlock(float[] block, int[] table, int previousDC, BitString[] dc, BitString[] ac)
         {
+            // The 2-D DCT as a pass over the rows, then one over the columns.
+            var rows = new float[64];
+            for (int y = 0; y < 8; y++)
+                for (int u = 0; u < 8; u++)
+                    for (int x = 0; x < 8; x++)
+                        rows[y * 8 + u] += block[y * 8 + x] * Cosines[x, u];
+
             var coefficients = new int[64];
             for (int v = 0; v < 8; v++)
             {
@@ -163,8 +170,7 @@ namespace JPEGConverter
                 {
                     float sum = 0f;
                     for (int y = 0; y < 8; y++)
-                        for (int x = 0; x < 8; x++)
-                            sum += block[y * 8 + x] * Cosines[x, u] * Cosines[y, v];
+                        sum += rows[y * 8 + u] * Cosines[y, v];
                     coefficients[v * 8 + u] = Math.Clamp((int)Math.Round(sum / table[v * 8 + u]), -1023, 1023);
                 }
             }

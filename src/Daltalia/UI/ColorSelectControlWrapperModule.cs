@@ -1,5 +1,4 @@
 using Daltalia.DependencyInjection;
-using Daltalia.LogicView2.Script.uGUI;
 using Daltalia.UI;
 
 namespace Daltalia.UI {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Daltalia.DependencyInjection;
-using Daltalia.LogicView2.Script.uGUI;
 
 namespace Daltalia.UI {
     public class ComboBoxWrapper : uGUIControlWrapper {

@@ -398,10 +398,11 @@ namespace Daltalia.UI
 					return;
 				}
 
-				var items = Helpers.CastToRectTransforms(this.items);
-				var sorted = rectTransformsSortProvider.SortTransforms(items);
+				var items = Helpers.CastToRectTransforms(itemsList);
+				var sorted = rectTransformsSortProvider.SortTransforms(items).ToList();
 
-				itemsList = Helpers.CastToItemInterface<ListItem>(sorted).ToList();
+				itemsList.Clear();
+				itemsList.AddRange(Helpers.CastToItemInterface<ListItem>(sorted));
 			}
 		}
 
@@ -413,6 +414,13 @@ namespace Daltalia.UI
 		{
 			base.OnTransformParentChanged();
 			
+			UpdateCustomizationInterfaces();
+		}
+
+		protected override void OnEnable()
+		{
+			base.OnEnable();
+
 			UpdateCustomizationInterfaces();
 		}
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using HelpersExtensions = Daltalia.ScriptingLan.HelpersExtensions;
-using Daltalia.ScriptingLan.Values;
 using System.Linq;
 
 namespace Daltalia.UI

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using Helpers = Daltalia.ScriptingLan.Helpers;
 
 namespace Daltalia.UI
 {

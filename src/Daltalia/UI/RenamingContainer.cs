@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 using Daltalia.Input;
-using Daltalia.Input.Keyboard;
+using static Daltalia.Input.Keyboard;
 using Daltalia.DependencyInjection;
 
 using HelpersExtensions = Daltalia.ScriptingLan.HelpersExtensions;

@@ -8,7 +8,7 @@ namespace Daltalia.UI
 {
 	public class RenamingItem : UIBehaviour
 	{
-		public InputField inputField;
+		public UnityEngine.UI.InputField inputField;
 
 		private string originalName;
 
@@ -70,7 +70,7 @@ namespace Daltalia.UI
 		{
 			if (inputField == null)
 			{
-				inputField = GetComponentInChildren<InputField>();
+				inputField = GetComponentInChildren<UnityEngine.UI.InputField>();
 			}
 
 			if (inputField != null)

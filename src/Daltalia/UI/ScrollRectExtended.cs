@@ -318,12 +318,12 @@ namespace Daltalia.UI
 			{
 				if ((double)offset.x != 0.0)
 				{
-					newPosition.x = newPosition.x - this.RubberDelta(offset.x, this.m_ViewBounds.size.x);
+					newPosition.x = newPosition.x - ScrollRectExtended.RubberDelta(offset.x, this.m_ViewBounds.size.x);
 				}
 
 				if ((double)offset.y != 0.0)
 				{
-					newPosition.y = newPosition.y - this.RubberDelta(offset.y, this.m_ViewBounds.size.y);
+					newPosition.y = newPosition.y - ScrollRectExtended.RubberDelta(offset.y, this.m_ViewBounds.size.y);
 				}
 			}
 
@@ -520,7 +520,7 @@ namespace Daltalia.UI
 			// The previous content bounds are kept for comparison with the new ones.
 			Bounds contentBounds = this.m_ContentBounds;
 			this.m_ContentBounds = this.GetBounds();
-			if (Mathf.Approximately(contentBounds.size.x, this.m_ContentBounds.size.x) || Mathf.Approximately(contentBounds.size.y, this.m_ContentBounds.size.y))
+			if (!Mathf.Approximately(contentBounds.size.x, this.m_ContentBounds.size.x) || !Mathf.Approximately(contentBounds.size.y, this.m_ContentBounds.size.y))
 			{
 				this.ContentBoundsChanged();
 			}

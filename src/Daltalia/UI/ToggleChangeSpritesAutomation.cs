@@ -6,7 +6,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using Daltalia.Helpers;
 
 namespace Daltalia.UI
 {

@@ -8,8 +8,8 @@
 using UnityEngine;
 using UnityEngine.Events;
 using Daltalia.Input;
-using Daltalia.Input.Mouse;
-using Daltalia.Input.Touches;
+using static Daltalia.Input.Mouse;
+using static Daltalia.Input.Touches;
 using Daltalia.DependencyInjection;
 
 namespace Daltalia.UI
@@ -53,7 +53,8 @@ namespace Daltalia.UI
             fingerID = -1;
             onTouchBegin = false;
             onMouseDown = false;
-            inputSystem.Subscribe(this);
+            inputSystem.Subscribe(this as Input.Mouse.EventTarget);
+            inputSystem.Subscribe(this as Input.Touches.EventTarget);
 
             lowLevelTouchHook.OnTouchEvent += OnlowLevelTouchHook;
             inputSystem.Subscribe(lowLevelTouchHook);
@@ -61,7 +62,8 @@ namespace Daltalia.UI
 
         void OnDisable()
         {
-            inputSystem.Unsubscribe(this);
+            inputSystem.Unsubscribe(this as Input.Mouse.EventTarget);
+            inputSystem.Unsubscribe(this as Input.Touches.EventTarget);
 
             lowLevelTouchHook.OnTouchEvent -= OnlowLevelTouchHook;
             inputSystem.Unsubscribe(lowLevelTouchHook);
@@ -97,7 +99,7 @@ namespace Daltalia.UI
 
                 fingerID = ev.Touch.FingerId;
                 SetOnDown();
-                onTouchBegin = false;
+                onTouchBegin = true;
             }
             else if (ev.Touch.FingerId == fingerID)
             {

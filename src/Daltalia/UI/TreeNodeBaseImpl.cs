@@ -191,10 +191,20 @@ namespace Daltalia.UI
 
 		void TreeNodeInternalMechanicHandling.NodeDisabled(TreeNodeInternalMechanicHandling childNode)
 		{
+			var host = this as TreeViewInternal ?? treeView;
+			if (host != null)
+			{
+				host.NodeDisabled(childNode as TreeNode);
+			}
 		}
 
 		void TreeNodeInternalMechanicHandling.NodeEnabled(TreeNodeInternalMechanicHandling childNode)
 		{
+			var host = this as TreeViewInternal ?? treeView;
+			if (host != null)
+			{
+				host.NodeEnabled(childNode as TreeNode);
+			}
 		}
 
 		/// <summary>

@@ -104,7 +104,7 @@ namespace Daltalia.UI
         /// В иерархии включили/добавили узел.
         /// </summary>
         /// <param name="node">Новый узел.</param>
-        void TreeViewInternal.NodeDisabled(TreeNode node)
+        void TreeViewInternal.NodeEnabled(TreeNode node)
         {
             nodes.Add(node);
             if (!allowEmptySelection && selectedNodes.Count == 0)
@@ -117,7 +117,7 @@ namespace Daltalia.UI
         /// В иерархии выключили узел.
         /// </summary>
         /// <param name="node">Отключенный узел.</param>
-        void TreeViewInternal.NodeEnabled(TreeNode node)
+        void TreeViewInternal.NodeDisabled(TreeNode node)
         {
             nodes.Remove(node);
         } 
@@ -149,7 +149,7 @@ namespace Daltalia.UI
 			if (!allowMultyselect) {
 				newSelection.Add(item);
 			} else {
-				if ((Input.GetKey(KeyCode.LeftControl)| Input.GetKey(KeyCode.RightControl))) {
+				if ((UnityEngine.Input.GetKey(KeyCode.LeftControl)| UnityEngine.Input.GetKey(KeyCode.RightControl))) {
 					//mult select
 					newSelection = new List<TreeNode>(selectedNodes);
 					if (newSelection.Contains(item)) {
@@ -158,7 +158,7 @@ namespace Daltalia.UI
 						newSelection.Add(item);
 					}
 					SelectedNodes = newSelection;
-				} else if (Input.GetKey(KeyCode.LeftShift)| Input.GetKey(KeyCode.RightShift)) {
+				} else if (UnityEngine.Input.GetKey(KeyCode.LeftShift)| UnityEngine.Input.GetKey(KeyCode.RightShift)) {
 					//range select
 					if (selectedNodes.Count == 0) {
 						// select last as single select
@@ -354,7 +354,7 @@ namespace Daltalia.UI
                 clone.AddComponent<IgnoreRaycast>();
                 foreach (Transform child in clone.transform)
 	            {
-	                if (child as TreeNode != null)
+	                if (child.gameObject.GetInterface<TreeNode>() != null)
 	                {
 	                    DestroyObject(child.gameObject);
 	                }

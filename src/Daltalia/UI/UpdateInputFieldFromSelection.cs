@@ -10,13 +10,13 @@ namespace Daltalia.UI
     /// </summary>
     public class UpdateInputFieldFromSelection : MonoBehaviour
     {
-        private InputField TextField;
+        private UnityEngine.UI.InputField TextField;
 
-        private static InputField UpdateText(InputField targetText, GameObject targetObject, string sourceText, GameObject sourceObject)
+        private static UnityEngine.UI.InputField UpdateText(UnityEngine.UI.InputField targetText, GameObject targetObject, string sourceText, GameObject sourceObject)
         {
             if (targetText == null)
             {
-                targetText = targetObject.GetComponent<InputField>();
+                targetText = targetObject.GetComponent<UnityEngine.UI.InputField>();
             }
 
             if(targetText != null)

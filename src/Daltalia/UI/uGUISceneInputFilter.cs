@@ -11,9 +11,9 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Daltalia.DependencyInjection;
 using Daltalia.Input;
-using Daltalia.Input.Keyboard;
-using Daltalia.Input.Mouse;
-using Daltalia.Input.Touches;
+using static Daltalia.Input.Keyboard;
+using static Daltalia.Input.Mouse;
+using static Daltalia.Input.Touches;
 
 namespace Daltalia.UI
 {
@@ -67,11 +67,11 @@ namespace Daltalia.UI
 		/// </summary>
 		private bool IsInputFieldActive()
 		{
-			var selectedGo = EventSystem.current.currentSelectedGameObject;
+			var selectedGo = EventSystem.current != null ? EventSystem.current.currentSelectedGameObject : null;
 			if(selectedGo == null)
 				return false;
 
-			var iField = selectedGo.GetComponent<InputField>();
+			var iField = selectedGo.GetComponent<UnityEngine.UI.InputField>();
 			if(iField != null && iField.isFocused && iField.enabled) return true;
 
 			return false;
@@ -91,7 +91,7 @@ namespace Daltalia.UI
 			var eventSystem = UnityEngine.EventSystems.EventSystem.current;
 			var raycastResults = new System.Collections.Generic.List<RaycastResult>();
 			var pointerEventData = new PointerEventData(eventSystem);
-			pointerEventData.position = UnityEngine.Input.mousePosition;
+			pointerEventData.position = ev.Touch.Position;
 			if(eventSystem != null)
 				eventSystem.RaycastAll(pointerEventData, raycastResults);
 

@@ -40,7 +40,7 @@ namespace Talrevan.Achievements
         /// <summary>
         /// While this is false, every gated call below returns without contacting any service.
         /// </summary>
-        static bool IsEnabled;
+        static bool IsEnabled = true;
 
         public static void Init()
         {

@@ -69,9 +69,9 @@ namespace Talrevan.Controllers
             while (distance < minimum || distance > maximum)
             {
                 if (distance > maximum)
-                    edge = new Vector3((edge.x + trg.x) * .75f, (edge.y + trg.y) * .75f, (edge.z + trg.z) * .75f);
+                    edge = trg + (edge - trg) * .75f;
                 else
-                    edge = new Vector3((edge.x + trg.x) * 1.25f, (edge.y + trg.y) * 1.25f, (edge.z + trg.z) * 1.25f);
+                    edge = trg + (edge - trg) * 1.25f;
 
                 distance = Vector3.Distance(edge, trg);
                 idx++;

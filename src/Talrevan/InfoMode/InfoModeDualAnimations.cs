@@ -44,7 +44,7 @@ public class InfoModeDualAnimations : InfoModeAnimations
 
     public override void SetSpeed(float value, bool useAltSpeed, bool rememberSpeed = true)
     {
-        SetSpeed(value, useAltSpeed, false, true);
+        SetSpeed(value, useAltSpeed, false, rememberSpeed);
     }
 
     public void SetSpeed(float value, bool useAltSpeed, bool UseSpecialSpeed, bool rememberSpeed = true){

@@ -108,9 +108,9 @@ public class InfoModeSoundsPlayer : MonoBehaviourInject
 
     public void PlayInsert()
     {
-        int id = Random.Range(0, RotateSounds.Count);
+        int id = Random.Range(0, InsertSounds.Count);
 
-        var clip = RotateSounds[id];
+        var clip = InsertSounds[id];
 
         PlaySound(clip);
     }

@@ -80,6 +80,7 @@ namespace Talrevan.Loading
         private Button errorButton;
 
         private bool isHoldingPress;
+        private Coroutine holdingToDelete;
 
         /// <summary>
         /// Seconds a press must be held before HoldingToDelete requests deletion.
@@ -161,12 +162,15 @@ namespace Talrevan.Loading
         public void StartHoldingPress()
         {
             isHoldingPress = true;
-            StartCoroutine(HoldingToDelete());
+            holdingToDelete = StartCoroutine(HoldingToDelete());
         }
         public void StopHoldingPress()
         {
             isHoldingPress = false;
-            StopCoroutine(HoldingToDelete());
+            if (holdingToDelete != null)
+            {
+                StopCoroutine(holdingToDelete);
+            }
         }
 
         private IEnumerator HoldingToDelete()

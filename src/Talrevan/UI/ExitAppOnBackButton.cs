@@ -6,7 +6,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Daltalia.DependencyInjection;
-using Daltalia.Input.Keyboard;
+using static Daltalia.Input.Keyboard;
 using Daltalia.Input;
 
 namespace Talrevan.UI

@@ -5,7 +5,7 @@ using System;
 using UnityEngine;
 using Daltalia.DependencyInjection;
 using Daltalia.Input;
-using Daltalia.Input.Keyboard;
+using static Daltalia.Input.Keyboard;
 
 namespace Talrevan.UI
 {

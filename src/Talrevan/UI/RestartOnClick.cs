@@ -26,6 +26,10 @@ namespace Talrevan.UI
 			{
 				Settings.gamePlayType = GamePlayType.Dissasemble;
 			}
+			if (Settings.gamePlayType == GamePlayType.GameAssemble)
+			{
+				Settings.gamePlayType = GamePlayType.GameDissasemble;
+			}
 			LoadLevelHelper.LoadScene(SceneManager.GetActiveScene().name);
 		}
 	}

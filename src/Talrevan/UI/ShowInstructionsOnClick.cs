@@ -18,7 +18,7 @@ namespace Talrevan.UI
 
 		public void HideClick()
 		{
-			
+			HideInstructions();
 		}
 
 		void HideInstructions()

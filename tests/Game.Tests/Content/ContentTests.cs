@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Daltalia.DependencyInjection;
@@ -9,6 +10,7 @@ using Talrevan.AssetBundles;
 using Talrevan.Init;
 using Talrevan.Loading;
 using Talrevan.StateSystem.UI;
+using Talrevan.UI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -170,6 +172,17 @@ namespace Game.Tests.Content
         }
 
         [Fact]
+        public void WithoutBundlesTheScenesManagerFallsBackToTheBootScene()
+        {
+            EngineHost.RegisterScene("Loading_scene", () => new GameObject("Boot"));
+            EngineHost.LoadScene("Elsewhere");
+            Talrevan.StateSystem.ScenesManager scenes = (Talrevan.StateSystem.ScenesManager)RootContext.GetContainer().Resolve(typeof(Talrevan.StateSystem.ScenesManager));
+            scenes.LoadMenuScene();
+            Assert.True(RunUntil(() => GameObject.Find("Boot") != null));
+            Assert.True(SceneIs("Loading_scene"));
+        }
+
+        [Fact]
         public void FailedDownloadsReportAnErrorAndFreeTheirSlot()
         {
             // Two downloads run at once: a failure that kept its slot would stall the third.
@@ -184,6 +197,157 @@ namespace Game.Tests.Content
                 Assert.True(RunUntil(() => !installer.UpdateProgress(out progress) && failed));
                 Assert.False(installer.IsInstalling(server.Url + "/missing" + i + "/android/data.bin"));
             }
+        }
+
+        static GameObject Child(GameObject parent, string name)
+        {
+            GameObject child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            return child;
+        }
+
+        // A panel of a tile, with its named button when it has one.
+        static GameObject Panel(GameObject tile, string name, string button)
+        {
+            GameObject panel = Child(tile, name);
+            if (button != null)
+                Child(panel, button).AddComponent<Button>();
+            return panel;
+        }
+
+        static void Click(Component tile, string button)
+        {
+            tile.GetComponentsInChildren<Button>(true).First(b => b.name == button).onClick.Invoke();
+        }
+
+        // The main menu scene as the menu package's scene would hold it: the confirmation panels and the weapon list, whose
+        // inactive tile template holds the tile's panels and named buttons; the weapon loading scene holds the preloader.
+        static InstallWithModernGUI WeaponMenu()
+        {
+            EngineHost.RegisterScene("WeaponLoading", () =>
+            {
+                GameObject root = new GameObject("WeaponLoading");
+                root.AddComponent<RootContext>();
+                WeaponScenesPreloader preloader = root.AddComponent<WeaponScenesPreloader>();
+                preloader.SaveFolder = "weapon";
+                preloader.ProgressSlider = Child(root, "Slider").AddComponent<Slider>();
+            });
+            EngineHost.RegisterScene("MainMenu", () =>
+            {
+                GameObject root = new GameObject("MainMenu");
+                root.AddComponent<RootContext>();
+                MainMenuUIHelper ui = root.AddComponent<MainMenuUIHelper>();
+                ui.PanelUpdate = Child(root, "PanelUpdate");
+                ui.PanelDelete = Child(root, "PanelDelete");
+                ui.PanelAbout = Child(root, "PanelAbout");
+                ui.PanelSettings = Child(root, "PanelSettings");
+                GameObject template = Child(root, "Tile");
+                template.SetActive(false);
+                InstallWithModernGUI tile = template.AddComponent<InstallWithModernGUI>();
+                tile.UpdateObject = Panel(template, "Update", "ButtonUpdate");
+                tile.DownloadObject = Panel(template, "Download", "ButtonDownload");
+                tile.StartObject = Panel(template, "Start", "ButtonPlay");
+                tile.ErrorObject = Panel(template, "Error", "ButtonError");
+                tile.ProgressObject = Panel(template, "Progress", null);
+                tile.DisableObject = Panel(template, "Disable", null);
+                tile.panelProgress = Panel(template, "Loading", null);
+                tile.ProgressImage = Child(template, "Fill").AddComponent<Image>();
+                tile.ProgressText = Child(template, "Percent").AddComponent<Text>();
+                tile.ProgressSlider = Child(template, "Slider").AddComponent<Slider>();
+                tile.weaponPreview = Child(template, "Preview").AddComponent<Image>();
+                tile.weaponNameText = Child(template, "Name").AddComponent<Text>();
+                MainMenuWeaponsList list = root.AddComponent<MainMenuWeaponsList>();
+                list.itemTemplate = template;
+                list.panel = Child(root, "Weapons");
+                list.weaponItems = new[] { new MainMenuWeaponsList.WeaponItem { index = 0, bundleID = "weapon", name = "Weapon" } };
+            });
+            EngineHost.LoadScene("MainMenu");
+            return GameObject.Find("Weapons").GetComponentInChildren<InstallWithModernGUI>();
+        }
+
+        static string WeaponFolder { get { return Path.Combine(Application.persistentDataPath, "3dcontent", "1.0.0", "weapon"); } }
+
+        [Fact]
+        public void AWeaponTileDownloadsWithProgressAndPlayLoadsTheWeaponMenu()
+        {
+            InstallWithModernGUI tile = WeaponMenu();
+            Assert.Equal("Weapon", tile.weaponNameText.text);
+            Assert.True(RunUntil(() => tile.DownloadObject.activeSelf));
+
+            Click(tile, "ButtonDownload");
+            float shown = 0;
+            Assert.True(RunUntil(() => { shown = Math.Max(shown, tile.ProgressSlider.value); return tile.StartObject.activeSelf; }));
+            Assert.True(shown > 0);
+            Assert.True(File.Exists(Path.Combine(WeaponFolder, "load_scene.ab")));
+
+            Click(tile, "ButtonPlay");
+            Assert.True(RunUntil(() => SceneIs("WeaponLoading")));
+            Assert.True(RunUntil(() => SceneIs("WeaponMenu")));
+        }
+
+        [Fact]
+        public void AWeaponTileUpdatesWhenThePackageChangesAndDeletesAfterAHeldPress()
+        {
+            InstallWithModernGUI tile = WeaponMenu();
+            Assert.True(RunUntil(() => tile.DownloadObject.activeSelf));
+            Click(tile, "ButtonDownload");
+            Assert.True(RunUntil(() => tile.StartObject.activeSelf));
+
+            string content = Path.Combine(work, "content", "1.0.0", "weapon");
+            Directory.CreateDirectory(content);
+            File.WriteAllText(Path.Combine(content, "main.ab"), "scene: Assets/Scenes/NewWeaponMenu.unity\n");
+            Server.Pack(Path.Combine(work, "content"), served);
+            Restart();
+            tile = WeaponMenu();
+            Assert.True(RunUntil(() => tile.UpdateObject.activeSelf));
+            Click(tile, "ButtonUpdate");
+            Assert.True(MainMenuUIHelper.Instance.PanelUpdate.activeSelf);
+            MainMenuUIHelper.Instance.ConfirmUpdate();
+            Assert.True(RunUntil(() => tile.StartObject.activeSelf));
+            Assert.Contains("NewWeaponMenu", File.ReadAllText(Path.Combine(WeaponFolder, "main.ab")));
+
+            // Pressed, let go and pressed again: only a press held for 1.5 s asks to delete.
+            tile.StartHoldingPress();
+            EngineHost.RunFrames(30);
+            tile.StopHoldingPress();
+            EngineHost.RunFrames(30);
+            tile.StartHoldingPress();
+            EngineHost.RunFrames(45);
+            Assert.False(MainMenuUIHelper.Instance.PanelDelete.activeSelf);
+            EngineHost.RunFrames(60);
+            Assert.True(MainMenuUIHelper.Instance.PanelDelete.activeSelf);
+            MainMenuUIHelper.Instance.ConfirmDelete();
+            Assert.True(RunUntil(() => tile.DownloadObject.activeSelf));
+            Assert.False(Directory.Exists(WeaponFolder));
+        }
+
+        [Fact]
+        public void TheOlderTileInstallsAndRuns()
+        {
+            InstallWithGUI tile = null;
+            EngineHost.RegisterScene("OldMenu", () =>
+            {
+                GameObject root = new GameObject("OldMenu");
+                root.AddComponent<RootContext>();
+                tile = root.AddComponent<InstallWithGUI>();
+                tile.BundleURL = server.Url + "/1.0.0/weapon";
+                tile.SaveFolder = "weapon-old";
+                tile.RunButton = Child(root, "Run").AddComponent<Button>();
+                tile.UpdateButton = Child(root, "Update").AddComponent<Button>();
+                tile.DeleteButton = Child(root, "Delete").AddComponent<Button>();
+                tile.gui = root.AddComponent<InstallHelperGUI>();
+                tile.gui.text = Child(root, "Status").AddComponent<Text>();
+            });
+            EngineHost.LoadScene("OldMenu");
+            Assert.True(RunUntil(() => tile.UpdateButton.interactable));
+            Assert.False(tile.RunButton.interactable);
+
+            tile.UpdateClick();
+            Assert.True(RunUntil(() => tile.RunButton.interactable));
+            Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "weapon-old", "load_scene.ab")));
+            tile.RunClick();
+            Assert.True(RunUntil(() => SceneIs("WeaponLoading")));
+            DeleteFolder(Path.Combine(Application.persistentDataPath, "weapon-old"));
         }
 
         [Fact]
@@ -272,6 +436,30 @@ namespace Game.Tests.Content
                     l.AssetName = "Weapon";
                     afterLoad = l.StartLoading;
                     return () => GameObject.Find("Weapon(Clone)") != null;
+                },
+                go =>
+                {
+                    LoadSceneOnClick l = go.AddComponent<LoadSceneOnClick>();
+                    l.LevelToLoadName = "Next";
+                    afterLoad = l.OnClick;
+                    return () => SceneIs("Next");
+                },
+                go =>
+                {
+                    // No weapon menu was entered yet: back to the boot scene.
+                    afterLoad = go.AddComponent<LoadWeaponMenuOnClick>().OnClick;
+                    return () => SceneIs("Loading_scene");
+                },
+                go =>
+                {
+                    LoadMainMenuAndReleaseMemory l = go.AddComponent<LoadMainMenuAndReleaseMemory>();
+                    afterLoad = () =>
+                    {
+                        Talrevan.StateSystem.ScenesManager scenes = (Talrevan.StateSystem.ScenesManager)RootContext.GetContainer().Resolve(typeof(Talrevan.StateSystem.ScenesManager));
+                        scenes.InitMainMenuScene(AssetBundle.LoadFromFile(Path.Combine(AppContext.BaseDirectory, "Content", "1.0.0", "menu", "menu.ab")));
+                        l.OnClick();
+                    };
+                    return () => SceneIs("MainMenu");
                 },
             };
             Directory.CreateDirectory(Path.Combine(served, "raw"));

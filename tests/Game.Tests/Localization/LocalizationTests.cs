@@ -20,6 +20,7 @@ namespace Game.Tests.Localization
             localization.SetCurrentLanguage("English");   // the choice outlives the instance
             if (Daltalia.IO.File.Exists("($persistent)/Settings/LocalizationSettings.json"))
                 Daltalia.IO.File.Delete("($persistent)/Settings/LocalizationSettings.json");
+            LifetimeExternalControll.Reset();   // as a level load does: drops the handlers of destroyed objects
             EngineHost.Reset();
         }
 

@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
 using Daltalia.DependencyInjection;
+using Daltalia.UI.RelativeToCamera.Fader;
 using Daltalia.UserSettings;
+using Talrevan.StateSystem;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -91,6 +93,26 @@ namespace Game.Tests.RootScripts
             Assert.Equal(new[] { "intro", "other" }, Settings<Daltalia.HelpSettings>().helpScreensStarted);
         }
 
+        [Fact]
+        public void GameSceneHelpFollowsTheGameMode()
+        {
+            Settings<Daltalia.HelpSettings>().helpScreensStarted = new string[0];
+            var ui = new GameObject("ui");
+            var assemble = Child(ui, "assemble", false).AddComponent<HelpElement>();
+            var game = Child(ui, "game", false).AddComponent<HelpElement>();
+            foreach (var mode in new[] { GamePlayType.DemoDissasemble, GamePlayType.GameAssemble })
+            {
+                ((GameSettings) Resolve(typeof(GameSettings))).gamePlayType = mode;
+                var starter = Inactive<HelpStarterGameScene>("help");
+                starter.helpWindows = new[] { Window("helpAssm", assemble), Window("helpGame", game) };
+                starter.gameObject.SetActive(true);
+                EngineHost.RunFrame();
+            }
+            Assert.True(assemble.gameObject.activeSelf);
+            Assert.True(game.gameObject.activeSelf);
+            Assert.Equal(new[] { "helpAssm", "helpGame" }, Settings<Daltalia.HelpSettings>().helpScreensStarted);
+        }
+
         static AmplifyColorEffect SceneWithEffect()
         {
             var root = new GameObject("SceneRoot");
@@ -172,6 +194,50 @@ namespace Game.Tests.RootScripts
             Assert.Equal(new[] { 1, 1, 0 }, new[] { active.Inits, inactive.Inits, outside.Inits });
             Assert.True(inactive.Injected);
             Assert.False(outside.Injected);
+        }
+
+        [Fact]
+        public void ScrollbarScrollsAfterIdleUntilTheMouseMoves()
+        {
+            new GameObject("root").AddComponent<RootContext>();
+            var bar = new GameObject("bar").AddComponent<Scrollbar>();
+            bar.value = 1f;
+            var scroll = Inactive<ScrollAnimation>("scroll");
+            scroll.scrollbar = bar;
+            scroll.gameObject.SetActive(true);
+            EngineHost.RunFrames(290); // 5 s at 60 frames a second
+            Assert.Equal(1f, bar.value);
+            EngineHost.RunFrames(30);
+            Assert.True(bar.value < 1f);
+
+            InputHost.SetMousePosition((Vector2) UnityEngine.Input.mousePosition + Vector2.one);
+            EngineHost.RunFrames(2);
+            var held = bar.value;
+            EngineHost.RunFrames(200);
+            Assert.Equal(held, bar.value);
+        }
+
+        [Fact]
+        public void ElementFadesInAtStart()
+        {
+            // The fader manager redraws the element each frame for the main camera.
+            new GameObject("root").AddComponent<RootContext>();
+            var cam = new GameObject("camera");
+            cam.tag = "MainCamera";
+            cam.AddComponent<Camera>();
+            var go = new GameObject("marker");
+            go.SetActive(false);
+            var text = Child(go, "Text", true).AddComponent<Text>();
+            go.AddComponent<FadeableUIElementMonoBehavior>();
+            var fade = go.AddComponent<FadebleElementFadedStart>();
+            go.SetActive(true);
+            EngineHost.RunFrame();
+            Assert.True(text.color.a < 0.1f);
+            EngineHost.RunFrames(14);
+            Assert.Equal(0.5f, text.color.a, 1);
+            EngineHost.RunFrames(20);
+            Assert.Equal(1f, text.color.a);
+            Assert.False(fade.enabled);
         }
 
         [Fact]

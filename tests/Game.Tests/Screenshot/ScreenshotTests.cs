@@ -71,7 +71,7 @@ namespace Game.Tests.Screenshot
         }
 
         [Fact]
-        public void IsTakenWatermarkedLabelledAndSavedAsJpegAndPng()
+        public void IsTakenWatermarkedLabelledSavedAsJpegAndPngAndShared()
         {
             var camera = new GameObject("Main").AddComponent<Camera>();
             camera.tag = "MainCamera";
@@ -96,6 +96,8 @@ namespace Game.Tests.Screenshot
             string jpg = events[2].Substring("saved True ".Length);
             Assert.StartsWith(Application.persistentDataPath + "/Shots/Screenshot_", jpg);
             Assert.Equal(new[] { 37, 21, 3, 8 }, JpegFrame(File.ReadAllBytes(jpg)));
+            new uScriptAct_ShareTextAndImage().In("Title", "Text", jpg);
+            Assert.Equal(jpg, GeneralSharing.Instance.Shared.Last().FilePath);
 
             events.Clear();
             Take(FormatNames.Png);

@@ -42,7 +42,7 @@ namespace Daltalia.UI.RelativeToCamera.Scalable
 			
 			float normalizedDistance = (distanceFromTarget - settings.minScaleDistance) / (settings.maxScaleDistance - settings.minScaleDistance);
 			normalizedDistance = 1 - normalizedDistance;
-			float scale = normalizedDistance * (settings.maxScale - settings.minScale);
+			float scale = normalizedDistance * (settings.maxScale - settings.minScale) + settings.minScale;
             if(scale < settings.minScale) scale = settings.minScale;
             if(scale > settings.maxScale) scale = settings.maxScale;
             transform.localScale = initialScale * scale;

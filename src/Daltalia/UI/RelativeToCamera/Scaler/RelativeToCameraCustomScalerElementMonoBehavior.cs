@@ -14,7 +14,7 @@ namespace Daltalia.UI.RelativeToCamera.Scaler
         protected virtual void OnEnable()
         {
             Manager.RegisterElement(this);
-            distanceText = gameObject.GetComponent<Text>(true, "Distance/Text");
+            distanceText = gameObject.GetComponent<Text>(true, "Distance/Text", false);
             rectTransform = (RectTransform)transform;
             initialSize = rectTransform.sizeDelta;
         }
@@ -50,13 +50,13 @@ namespace Daltalia.UI.RelativeToCamera.Scaler
 			Vector2 newSize = initialSize;
 			if (keepAspect) {
 				newSize.x = normalizedDistance * (settings.maxSize.x - settings.minSize.x) + settings.minSize.x;
-				newSize.y = (initialSize.y != 0) ? newSize.x * initialSize.x / initialSize.y : initialSize.y;
+				newSize.y = (initialSize.x != 0) ? newSize.x * initialSize.y / initialSize.x : initialSize.y;
 				if (newSize.x > settings.maxSize.x) newSize.x = settings.maxSize.x;
 				if (newSize.x < settings.minSize.x) newSize.x = settings.minSize.x;
 			}
 			else {
 				Vector2 diff = settings.maxSize - settings.minSize;
-				newSize = new Vector2 (diff.x * normalizedDistance, diff.y * normalizedDistance);
+				newSize = new Vector2 (diff.x * normalizedDistance, diff.y * normalizedDistance) + settings.minSize;
 				if (newSize.x > settings.maxSize.x) newSize.x = settings.maxSize.x;
 				if (newSize.y > settings.maxSize.y) newSize.y = settings.maxSize.y;
 				if (newSize.x < settings.minSize.x) newSize.x = settings.minSize.x;

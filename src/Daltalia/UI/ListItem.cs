@@ -1,0 +1,13 @@
+namespace Daltalia.UI
+{
+    public interface ListItem
+    {
+        string Name { get; }
+        bool Selected { get; }
+    }
+
+    public interface ListItemInternal : ListItem
+    {
+        void SetSelected(bool selected);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Daltalia.UI.RelativeToCamera.Fader
+{
+    public interface FaderElement : Element
+    {
+    }
+}

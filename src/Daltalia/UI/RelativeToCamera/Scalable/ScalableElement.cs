@@ -1,0 +1,6 @@
+namespace Daltalia.UI.RelativeToCamera.Scalable
+{
+	public interface ScalableElement : Element
+	{
+	}
+}

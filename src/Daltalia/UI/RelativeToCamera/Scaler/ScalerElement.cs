@@ -1,0 +1,6 @@
+namespace Daltalia.UI.RelativeToCamera.Scaler
+{
+	public interface ScalerElement : Element
+	{
+	}
+}

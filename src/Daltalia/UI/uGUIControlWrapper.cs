@@ -1,0 +1,6 @@
+namespace Daltalia.UI
+{
+    public interface uGUIControlWrapper
+    {
+    }
+}

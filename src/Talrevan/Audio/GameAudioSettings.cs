@@ -1,0 +1,9 @@
+namespace Talrevan.Audio
+{
+	public interface GameAudioSettings
+	{
+		float audioVolume { get; set; }
+
+		float musicVolume { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Talrevan.InfoMode
+{
+	public enum ShootingType {
+		single,
+		multy
+	}
+}

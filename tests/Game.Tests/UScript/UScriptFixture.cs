@@ -1,0 +1,94 @@
+using System;
+using System.Reflection;
+using Daltalia.ApplicationStates;
+using Daltalia.Cameras;
+using Daltalia.DependencyInjection;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Game.Tests.UScript
+{
+    // Hosts a graph that src gives no component, the way the generated components host theirs.
+    public class GraphHost : MonoBehaviour
+    {
+        public uScriptLogic Graph;
+
+        dynamic G { get { return Graph; } }
+
+        void Awake() { useGUILayout = false; G.Awake(); Graph.SetParent(gameObject); }
+        void Start() { G.Start(); }
+        void OnEnable() { G.OnEnable(); }
+        void OnDisable() { G.OnDisable(); }
+        void Update() { G.Update(); }
+        void OnDestroy() { G.OnDestroy(); }
+    }
+
+    public abstract class UScriptFixture : IDisposable
+    {
+        protected UScriptFixture()
+        {
+            EngineHost.Reset();
+            LifetimeExternalControll.Reset();
+            new GameObject("root").AddComponent<RootContext>();
+            // Other tests' containers ran the integration module too; injection goes to the program's one container.
+            foreach (var type in new[] { typeof(uScriptLogicInject), typeof(uScriptEventInject) })
+                type.GetField("InjectEvent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            new uScriptDependencyInjectionIntegrationModule().RegisterTypes(RootContext.GetContainer());
+        }
+
+        public virtual void Dispose()
+        {
+            EngineHost.Reset();
+        }
+
+        protected static T Resolve<T>() { return (T)RootContext.GetContainer().Resolve(typeof(T)); }
+
+        protected static ApplicationFSM Fsm { get { return Resolve<ApplicationFSM>(); } }
+
+        protected static CameraManager Cameras { get { return Resolve<CameraManager>(); } }
+
+        protected static T MakeCamera<T>(string name, Vector3 position) where T : UnityCamera
+        {
+            var root = new GameObject(name);
+            root.SetActive(false);
+            root.transform.position = position;
+            var child = new GameObject("Camera");
+            child.transform.SetParent(root.transform, false);
+            child.AddComponent<Camera>();
+            var camera = root.AddComponent<T>();
+            root.SetActive(true);
+            return camera;
+        }
+
+        protected static T Make<T>(string name, Transform parent = null) where T : Component
+        {
+            var go = new GameObject(name);
+            if (parent != null)
+                go.transform.SetParent(parent, false);
+            return go.AddComponent<T>();
+        }
+
+        // The object is set up (configure) before it wakes, as a scene's objects are.
+        protected static T Host<T>(string name, Action<T> configure, Transform parent = null) where T : Component
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            if (parent != null)
+                go.transform.SetParent(parent, false);
+            var component = go.AddComponent<T>();
+            configure(component);
+            go.SetActive(true);
+            return component;
+        }
+
+        protected static GraphHost HostGraph(GameObject go, uScriptLogic graph)
+        {
+            var active = go.activeSelf;
+            go.SetActive(false);
+            var host = go.AddComponent<GraphHost>();
+            host.Graph = graph;
+            go.SetActive(active);
+            return host;
+        }
+    }
+}

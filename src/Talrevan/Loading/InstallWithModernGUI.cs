@@ -140,7 +140,7 @@ namespace Talrevan.Loading
 
         private void InitAchievements()
         {
-            WeaponProgress wData = achievementsSettingsManager.GetOrCreateWeaponData(BundleID);           
+            WeaponProgress wData = achievementsSettingsManager.GetOrCreateWeaponData(weaponNameText.text);           
         }
         private void Initialize()
         {

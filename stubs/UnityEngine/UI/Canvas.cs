@@ -148,7 +148,6 @@ namespace UnityEngine
             {
                 willRenderCanvases = null;
                 CanvasUpdateRegistry.Clear();
-                Graphic.s_Active.Clear();
             };
         }
     }

@@ -1,7 +1,6 @@
 // Part of the stand-in for the Unity engine: Graphic, Image, RawImage and Text. They keep what is set on them and draw
 // nothing; Text measures its preferred size from the text's length and the font size.
 using System;
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine.EventSystems;
 
@@ -10,8 +9,6 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : UIBehaviour, ICanvasElement
     {
-        internal static readonly List<Graphic> s_Active = new List<Graphic>();
-
         [SerializeField] protected Material m_Material;
         [SerializeField] private Color m_Color = Color.white;
         [SerializeField] private bool m_RaycastTarget = true;
@@ -43,8 +40,8 @@ namespace UnityEngine.UI
         public virtual void GraphicUpdateComplete() { }
         public virtual void SetNativeSize() { }
 
-        protected override void OnEnable() { base.OnEnable(); s_Active.Add(this); SetAllDirty(); }
-        protected override void OnDisable() { s_Active.Remove(this); if (rectTransform != null) LayoutRebuilder.MarkLayoutForRebuild(rectTransform); base.OnDisable(); }
+        protected override void OnEnable() { base.OnEnable(); SetAllDirty(); }
+        protected override void OnDisable() { if (rectTransform != null) LayoutRebuilder.MarkLayoutForRebuild(rectTransform); base.OnDisable(); }
         protected override void OnRectTransformDimensionsChange() { SetVerticesDirty(); }
         protected override void OnTransformParentChanged() { SetAllDirty(); }
 

@@ -81,6 +81,18 @@ namespace Game.Tests.Cameras
             Assert.True(Vector3.Distance(expected, actual) < tolerance, "expected " + expected + " got " + actual);
         }
 
+        // The camera anchor with its movement camera, as the game scenes hold them.
+        static GameObject MovementCamera()
+        {
+            var movement = new GameObject("Movement Camera");
+            movement.SetActive(false);
+            var anchorObject = new GameObject("anchor");
+            anchorObject.SetActive(false);
+            anchorObject.AddComponent<Talrevan.Controllers.CameraAnchorController>().MovementCamera = movement;
+            anchorObject.SetActive(true);
+            return movement;
+        }
+
         static float LookError(DaltaliaCamera camera, Vector3 target)
         {
             return Vector3.Angle(camera.Rotation * Vector3.forward, target - camera.Position);
@@ -254,12 +266,7 @@ namespace Game.Tests.Cameras
             var orbit = MakeCamera<OrbitViewCamera>("OrbitViewCamera", new Vector3(0, 0, -10), Quaternion.identity);
             var fly = MakeCamera<FlyCamera>("FlyCamera", new Vector3(0, 10, 0), Quaternion.identity);
             orbit.Target = Vector3.zero;
-            var movement = new GameObject("Movement Camera");
-            movement.SetActive(false);
-            var anchorObject = new GameObject("anchor");
-            anchorObject.SetActive(false);
-            anchorObject.AddComponent<Talrevan.Controllers.CameraAnchorController>().MovementCamera = movement;
-            anchorObject.SetActive(true);
+            var movement = MovementCamera();
             var toggleObject = new GameObject("switch");
             var toggle = toggleObject.AddComponent<UnityEngine.UI.Toggle>();
             var flySwitch = toggleObject.AddComponent<Talrevan.OrbitFlySwitch>();
@@ -281,6 +288,30 @@ namespace Game.Tests.Cameras
             Assert.True(toggle.interactable);
             AssertNear(new Vector3(0, 5, -20), orbit.Position);
             Assert.True(LookError(orbit, Vector3.zero) < 1f);
+        }
+
+        [Fact]
+        public void BackToWeaponFliesTheMovementCameraToSevenToNineUnitsFromTheWeapon()
+        {
+            uScriptGraph_OrbitView.Instance = null; // an earlier test's orbit view graph
+            var orbit = MakeCamera<OrbitViewCamera>("OrbitViewCamera", new Vector3(0, 0, -10), Quaternion.identity);
+            var movement = MovementCamera();
+            new GameObject("weapon id").AddComponent<UAWeaponID>();
+            new GameObject("counter").AddComponent<Talrevan.DetailsCounter>().With(d => d.DetailNamePanel = d.DetailCountPanel = d.gameObject);
+            var weapon = new GameObject("Weapon");
+            weapon.SetActive(false);
+            weapon.transform.position = new Vector3(0, 0, 10);
+            weapon.AddComponent<Talrevan.StateSystem.ActionStarter>().ActionsList = new List<Talrevan.StateSystem.BasicAction>();
+            weapon.SetActive(true);
+            var back = new GameObject("back").AddComponent<Talrevan.Controllers.BackToWeaponMove>();
+            EngineHost.RunFrames(2);
+
+            back.ClickButton();
+            EngineHost.RunFrames(200);
+            Assert.Same(orbit, Manager.ActiveCamera);
+            Assert.InRange(Vector3.Distance(movement.transform.position, weapon.transform.position), 7f, 9f);
+            AssertNear(movement.transform.position, orbit.Position);
+            AssertNear(weapon.transform.position, orbit.Target);
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using Daltalia.DependencyInjection;
 using Daltalia.IO.Tools;
+using Daltalia.UserSettings;
 using Talrevan.AssetBundles;
 using Talrevan.Init;
 using Talrevan.Loading;
@@ -273,6 +274,9 @@ namespace Game.Tests.Content
             InstallWithModernGUI tile = WeaponMenu();
             Assert.Equal("Weapon", tile.weaponNameText.text);
             Assert.True(RunUntil(() => tile.DownloadObject.activeSelf));
+            // The tile keeps achievement progress under the weapon's name, as AchievementProgressHandler records it.
+            var settings = (UserSettingsManager)RootContext.GetContainer().Resolve(typeof(UserSettingsManager));
+            Assert.Contains(settings.GetSettings<Talrevan.Achievements.AchievementsSettings>().saveData.WeaponProgressData, p => p.WeaponName == "Weapon");
 
             Click(tile, "ButtonDownload");
             float shown = 0;

@@ -131,7 +131,7 @@ namespace Game.Tests.UI
         [Fact]
         public void TreeViewBuildsExpandsSelectsAndDragsNodes()
         {
-            var tree = Obj("Tree", canvas.transform, 0, 600, 200, 0, true).AddComponent<TreeViewImpl>();
+            var tree = Obj("Tree", canvas.transform, 0, 0, 200, 0, true).AddComponent<TreeViewImpl>();
             TreeNodeImpl n1 = Node("n1"), n2 = Node("n2"), n11 = Node("n11");
             tree.AddNode(n1);
             tree.AddNode(n2);
@@ -308,7 +308,7 @@ namespace Game.Tests.UI
         }
 
         [Fact]
-        public void DraggableListContainerMovesItemsOntoAnother()
+        public void DraggableListAndTreeContainersDropItemsOntoAnother()
         {
             var list = Obj("List", canvas.transform, 0, 0, 200, 300).AddComponent<ListViewImpl>();
             var container = list.gameObject.AddComponent<DraggableListViewContainer>();
@@ -322,6 +322,19 @@ namespace Game.Tests.UI
             Assert.Equal("a>b", dropped);
             Assert.False(container.DraggingInProgress);
             Assert.Empty(canvas.transform.Find("DragPreview").Cast<Transform>());
+
+            var tree = Obj("Tree", canvas.transform, 300, 0, 200, 0, true).AddComponent<TreeViewImpl>();
+            var treeContainer = tree.gameObject.AddComponent<DraggableTreeViewContainer>();
+            TreeNodeImpl t1 = Node("t1"), t2 = Node("t2");
+            tree.AddNode(t1);
+            tree.AddNode(t2);
+            t1.gameObject.AddComponent<DraggableTreeViewItem>();
+            t2.gameObject.AddComponent<DraggableTreeViewItem>();
+            Frame();
+            Frame();
+            treeContainer.DragAccept += (sender, dragged, target, targetItem, index) => dropped = dragged.Single().name + ">" + targetItem.name;
+            Drag(t2.transform.GetChild(0), t1.transform.GetChild(0));
+            Assert.Equal("t2>t1", dropped);
         }
 
         [Fact]

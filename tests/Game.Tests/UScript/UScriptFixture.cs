@@ -1,10 +1,10 @@
 using System;
 using System.Reflection;
+using Daltalia.ActionsSystem;
 using Daltalia.ApplicationStates;
 using Daltalia.Cameras;
 using Daltalia.DependencyInjection;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Game.Tests.UScript
 {
@@ -23,6 +23,13 @@ namespace Game.Tests.UScript
         void OnDestroy() { G.OnDestroy(); }
     }
 
+    public class ContainerFrames : MonoBehaviour
+    {
+        public UnityContainer Container;
+
+        void Update() { Container.Update(this); }
+    }
+
     public abstract class UScriptFixture : IDisposable
     {
         protected UScriptFixture()
@@ -30,10 +37,15 @@ namespace Game.Tests.UScript
             EngineHost.Reset();
             LifetimeExternalControll.Reset();
             new GameObject("root").AddComponent<RootContext>();
-            // Other tests' containers ran the integration module too; injection goes to the program's one container.
+            InjectInto(RootContext.GetContainer());
+        }
+
+        // Other tests' containers ran the integration module too; injection goes to the program's one container.
+        protected static void InjectInto(Container container)
+        {
             foreach (var type in new[] { typeof(uScriptLogicInject), typeof(uScriptEventInject) })
                 type.GetField("InjectEvent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-            new uScriptDependencyInjectionIntegrationModule().RegisterTypes(RootContext.GetContainer());
+            new uScriptDependencyInjectionIntegrationModule().RegisterTypes(container);
         }
 
         public virtual void Dispose()
@@ -69,16 +81,21 @@ namespace Game.Tests.UScript
         }
 
         // The object is set up (configure) before it wakes, as a scene's objects are.
-        protected static T Host<T>(string name, Action<T> configure, Transform parent = null) where T : Component
+        protected static T Host<T>(string name, Action<T> configure) where T : Component
         {
             var go = new GameObject(name);
             go.SetActive(false);
-            if (parent != null)
-                go.transform.SetParent(parent, false);
             var component = go.AddComponent<T>();
             configure(component);
             go.SetActive(true);
             return component;
+        }
+
+        // What the raw-touch binding hands the touch nodes: the OnToucheEvent action with one touch.
+        protected static void Touch(Type node, int finger, Vector2 position, Daltalia.Input.Touches.Phase phase)
+        {
+            Resolve<ActionsManager>().FindAction(node, "OnToucheEvent")
+                .Invoke(new Daltalia.Input.Touches.Touch(finger, position, Vector2.zero, 0f, 1, phase));
         }
 
         protected static GraphHost HostGraph(GameObject go, uScriptLogic graph)

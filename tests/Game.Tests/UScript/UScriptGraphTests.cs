@@ -1,5 +1,4 @@
 using System.Linq;
-using Daltalia.ActionsSystem;
 using Daltalia.ApplicationStates;
 using Daltalia.Cameras;
 using Daltalia.UI;
@@ -190,13 +189,6 @@ namespace Game.Tests.UScript
             Assert.True(Substate("Night").Active);
         }
     
-        // What the raw-touch binding hands the touch nodes: the OnToucheEvent action with one touch.
-        internal static void Touch(System.Type node, int finger, Vector2 position, Daltalia.Input.Touches.Phase phase)
-        {
-            Resolve<Daltalia.ActionsSystem.ActionsManager>().FindAction(node, "OnToucheEvent")
-                .Invoke(new Daltalia.Input.Touches.Touch(finger, position, Vector2.zero, 0f, 1, phase));
-        }
-
         [Fact]
         public void VirtualJoystickTurnsAndMovesTheFlyCameraAndShowsItselfInFlyAndWalk()
         {

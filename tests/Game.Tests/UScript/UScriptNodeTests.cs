@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Daltalia;
 using Daltalia.Cameras;
+using Daltalia.DependencyInjection;
 using Daltalia.UI;
 using UnityEngine;
 using UnityEngine.UI;
@@ -78,19 +79,46 @@ namespace Game.Tests.UScript
             log.Clear();
             // The two-finger nodes share their base's action: each touch reaches both.
             var multi = typeof(uScript_HandleMultiTouch);
-            UScriptGraphTests.Touch(multi, 1, new Vector2(0, 0), Phase.Began);
-            UScriptGraphTests.Touch(multi, 2, new Vector2(100, 0), Phase.Began);
-            UScriptGraphTests.Touch(multi, 2, new Vector2(0, 200), Phase.Moved);
-            UScriptGraphTests.Touch(multi, 2, new Vector2(0, 200), Phase.Ended);
+            Touch(multi, 1, new Vector2(0, 0), Phase.Began);
+            Touch(multi, 2, new Vector2(100, 0), Phase.Began);
+            Touch(multi, 2, new Vector2(0, 200), Phase.Moved);
+            Touch(multi, 2, new Vector2(0, 200), Phase.Ended);
             Assert.Equal(new[] { "rotate begin 50", "rotate 90", "zoom 2", "rotate end" }, log);
         }
     
+        [Fact]
+        public void TouchesReachTheTouchNodesThroughTheShippedBinding()
+        {
+            Game.Tests.Localization.BuildDataFolder.Fill();
+            var container = new UnityContainer();
+            container.Init();
+            owner.AddComponent<ContainerFrames>().Container = container;
+            InjectInto(container);
+            var free = owner.AddComponent<uScript_HandleFreeTouch>();
+            free.OnTouchBegin += (o, e) => log.Add("begin " + e.Position.x);
+            free.OnTouchMove += (o, e) => log.Add("move " + e.Delta.x);
+            free.OnTouchEnd += (o, e) => log.Add("end");
+            var zoom = owner.AddComponent<uScript_HandleFreeTouchZoom>();
+            zoom.OnTouchBegin += (o, e) => log.Add("zoom begin");
+            zoom.OnTouchEnd += (o, e) => log.Add("zoom end");
+            InputHost.SetTouches(new Touch { fingerId = 1, position = new Vector2(5, 5), phase = TouchPhase.Began });
+            EngineHost.RunFrame();
+            InputHost.SetTouches(new Touch { fingerId = 1, position = new Vector2(15, 5), phase = TouchPhase.Moved },
+                new Touch { fingerId = 2, position = new Vector2(25, 5), phase = TouchPhase.Began });
+            EngineHost.RunFrame();
+            InputHost.SetTouches(new Touch { fingerId = 1, position = new Vector2(15, 5), phase = TouchPhase.Ended });
+            EngineHost.RunFrame();
+            Assert.Equal(new[] { "begin 5", "move 10", "zoom begin", "end", "zoom end" }, log);
+        }
+
         [Fact]
         public void ActionNodesCallActionsByNameGetTheActiveCameraLockTheCursorAndComputeValues()
         {
             var fly = MakeCamera<FlyCamera>("FlyCamera", Vector3.zero);
             Cameras.ActiveCamera = fly;
-            Assert.Same(fly.gameObject, Node<uScriptAct_GetActiveCamera>().With(n => { GameObject camera; n.In(out camera); return camera; }));
+            GameObject cameraObject;
+            Node<uScriptAct_GetActiveCamera>().In(out cameraObject);
+            Assert.Same(fly.gameObject, cameraObject);
             Camera component;
             Node<uScriptAct_GetActiveCameraComponent>().In(out component);
             Assert.Same(fly.GetComponentInChildren<Camera>(), component);
@@ -228,10 +256,5 @@ namespace Game.Tests.UScript
             isActive.In("Day");
             Assert.Equal("is not active", log.Last());
         }
-    }
-
-    static class NodeExtensions
-    {
-        public static R With<T, R>(this T item, System.Func<T, R> get) { return get(item); }
     }
 }

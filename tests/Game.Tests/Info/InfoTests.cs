@@ -22,8 +22,9 @@ namespace Game.Tests.Info
         public InfoTests()
         {
             Restart(false);
-            foreach (var name in new[] { "SoundSettings", "AchievementsSettings" })
-                File.Delete(Path.Combine(Application.persistentDataPath, "Settings", name + ".json"));
+            foreach (var file in new[] { "SoundSettings", "AchievementsSettings" }.Select(name => Path.Combine(Application.persistentDataPath, "Settings", name + ".json")))
+                if (File.Exists(file))
+                    File.Delete(file);
         }
 
         public void Dispose() { Restart(false); }

@@ -1,5 +1,5 @@
 /*
- * Collects the ActionHandler methods of a type; filters can veto the types to scan.
+ * Collects the ActionHandler methods of a type.
  */
 using System;
 
@@ -10,6 +10,5 @@ namespace Daltalia.ActionsSystem
 	public interface ReflectionCollector
 	{
 		TypeInfo GetInfoForType(Type type);
-		void InstallTypeFilter(TypeFilterDelegate typeFilterDelegate);
 	}
 }

@@ -4,7 +4,7 @@ namespace Daltalia.Cameras
 {
 	public interface CameraActionsLocker
 	{
-		bool IsActionsBlocked { get; set; }
+		bool IsActionsBlocked { get; }
 		event Action OnStateChanged;
 
 		void Activate();

@@ -9,12 +9,6 @@ namespace Daltalia.Cameras
 		bool Active { get; set; }
 		Vector3 Position { get; }
 		Quaternion Rotation { get; }
-		TransformController TransformController { get; }
-
-		event Action<DaltaliaCamera> PreCull;
-		event Action<DaltaliaCamera> PreRender;
-		event Action<DaltaliaCamera> PostRender;
-		event Action<DaltaliaCamera> ActiveChanged;
 
 		void Teleport(Vector3 position, Quaternion rotation);
 

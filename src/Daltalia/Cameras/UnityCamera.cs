@@ -122,7 +122,8 @@ namespace Daltalia.Cameras
 			if (cam != null)
 			{
 				eventsProxy = cam.gameObject.AddComponent<CameraEventsProxy>();
-				eventsProxy.hideFlags = HideFlags.DontSave | HideFlags.NotEditable;
+				eventsProxy.hideFlags = HideFlags.DontSave;
+				eventsProxy.hideFlags = HideFlags.NotEditable;
 				eventsProxy.OnPreCullEvent += OnPreCullHandler;
 				eventsProxy.OnPreRenderEvent += OnPreRenderHandler;
 				eventsProxy.OnPostRenderEvent += OnPostRenderHandler;

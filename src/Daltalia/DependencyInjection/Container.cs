@@ -35,8 +35,6 @@ namespace Daltalia.DependencyInjection
 
     T Inject<T>(T obj);
 
-    void Inject(object obj, ContextOverride[] overrides);
-
     bool IsRegistered(Type type, string name);
 
     IEnumerable<TypeDependency> CollectDependences(Type type, string name);

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 
 namespace Daltalia.DependencyInjection
 {
@@ -8,7 +7,5 @@ namespace Daltalia.DependencyInjection
     void UpdateAdd(Action action);
 
     void UpdateRemove(Action action);
-
-    void CoroutineStart(IEnumerator routine);
   }
 }

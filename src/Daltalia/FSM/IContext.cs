@@ -3,6 +3,5 @@ namespace Daltalia.FSM
   public interface IContext
   {
     IContext GetContext();
-    StateMachine GetOutermostContext();
   }
 }

@@ -23,6 +23,7 @@ namespace Daltalia.InfoMarkers
     }
 }
 
+// Imported by InfoMarkerImpl and InfoMarkerMonoBehImpl; nothing of it is used.
 namespace Daltalia.DependencyInjection.Descriptor
 {
 }

@@ -102,12 +102,12 @@ namespace Daltalia.InfoMarkers
 
                     if (shortCaptionText == null && !string.IsNullOrEmpty(shortCaptionTextLocalPath))
                     {
-                        shortCaptionText = uiGameObjectRectTransform.gameObject.GetComponent<Text>(true, shortCaptionTextLocalPath, false);
+                        shortCaptionText = uiGameObjectRectTransform.gameObject.GetComponent<Text>(true, shortCaptionTextLocalPath);
                     }
 
                     if (captionImage == null && !string.IsNullOrEmpty(captionImageLocalPath))
                     {
-                        captionImage = uiGameObjectRectTransform.gameObject.GetComponent<Image>(true, captionImageLocalPath, false);
+                        captionImage = uiGameObjectRectTransform.gameObject.GetComponent<Image>(true, captionImageLocalPath);
                     }
 
                     if (captionText != null)
@@ -149,7 +149,7 @@ namespace Daltalia.InfoMarkers
                     {
                         button =
                             uiGameObjectRectTransform.gameObject.GetComponent<Button>(
-                                true, "Root/Button", false);
+                                true, "Root/Button");
 
                         if (button != null)
                         {

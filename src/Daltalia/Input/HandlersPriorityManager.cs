@@ -19,7 +19,5 @@ namespace Daltalia.Input
 		void SetPriority(Type typeWithHandler, Type typeOfEvent, int priority);
 
 		void Save();
-
-		void ReLoad();
 	}
 }

@@ -41,14 +41,10 @@ public interface InputSystem
 	void Unsubscribe(Mouse.EventTarget target);
 
 	void Subscribe(Touches.EventTarget target);
-	void Subscribe(Touches.EventTarget target, int fingerID);
 	void Unsubscribe(Touches.EventTarget target);
 
 	void Subscribe(VirtualButtons.EventTarget target, string virtualButtonName, VirtualButtons.ButtonState mask);
-	void Unsubscribe(VirtualButtons.EventTarget target, string virtualButtonName);
-	void Unsubscribe(VirtualButtons.EventTarget target);
 
 	void UnsubscribeAll(InputEventTarget target);
-	System.Collections.Generic.IEnumerable<InputSubSystem> SubSystems { get; }
 }
 }

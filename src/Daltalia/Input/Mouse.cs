@@ -102,9 +102,6 @@ namespace Daltalia.Input
                 var mouseButtons = (UnityEngine.Input.GetMouseButton(0) ? (int) Button.Left : 0) |
                                    (UnityEngine.Input.GetMouseButton(1) ? (int) Button.Right : 0) |
                                    (UnityEngine.Input.GetMouseButton(2) ? (int) Button.Mid : 0);
-                var mouseButtonsDown = (UnityEngine.Input.GetMouseButtonDown(0) ? (int) Button.Left : 0) |
-                                       (UnityEngine.Input.GetMouseButtonDown(1) ? (int) Button.Right : 0) |
-                                       (UnityEngine.Input.GetMouseButtonDown(2) ? (int) Button.Mid : 0);
                 if (!blocked || this.mouseButtons != 0)
                 {
                     if (this.mousePos != mousePos)

@@ -3,7 +3,6 @@ using UnityEngine;
 
 namespace Daltalia.UI {
     public interface CustomizationProvider {
-        bool ProviderActive { get; }
         void AttachTarget(CustomizationTarget target);
         void DeattachTarget(CustomizationTarget target);
     }

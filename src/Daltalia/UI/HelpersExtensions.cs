@@ -103,7 +103,7 @@ namespace Daltalia.UI
             return t == null ? null : t.gameObject.GetComponent<T>();
         }
 
-        public static T GetComponent<T>(this GameObject go, bool allowInactive, string localTransformPath, bool allowErrorMessages) where T : Component
+        public static T GetComponent<T>(this GameObject go, bool allowInactive, string localTransformPath, bool allowErrorMessages = false) where T : Component
         {
             if(string.IsNullOrEmpty(localTransformPath))
                 return GetComponent<T>(go, true);

@@ -3,7 +3,6 @@ namespace Daltalia.UI
     public interface ListItem
     {
         string Name { get; }
-        bool Selected { get; }
     }
 
     public interface ListItemInternal : ListItem

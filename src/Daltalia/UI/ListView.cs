@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 using UnityEngine.EventSystems;
 
 namespace Daltalia.UI
@@ -9,7 +8,6 @@ namespace Daltalia.UI
 		IEnumerable<ListItem> Items { get; set; }
 		IEnumerable<ListItem> KnownItems { get; }
 		IEnumerable<ListItem> Selection { get; set; }
-		GameObject ContainerGameObject { get; }
 	}
 
 	public interface ListViewInternal

@@ -7,7 +7,6 @@ namespace Daltalia.UI
 		string NodeName { get; }
 		IEnumerable<TreeNode> ChildNodes { get; set; }
 		TreeNode Parent { get; set; }
-		bool Selected { get; }
 		bool Expanded { get; set; }
 	}
 

@@ -4,7 +4,6 @@ namespace Talrevan.Loading
     {
         Okay,
         Fail,
-        Error,
-        HasNoInetNoRelevance
+        Error
     }
 }

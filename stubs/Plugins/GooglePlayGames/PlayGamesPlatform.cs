@@ -55,7 +55,7 @@ namespace GooglePlayGames
         public int AchievementsUIShown { get; private set; }
         public string LeaderboardUIShown { get; private set; }
 
-        public string SignedInAccount { get; private set; }
+        private string SignedInAccount { get; set; }
 
         public ILocalUser localUser { get { return this; } }
 

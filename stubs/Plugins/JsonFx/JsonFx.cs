@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
@@ -75,7 +76,7 @@ namespace Pathfinding.Serialization.JsonFx
         }
     }
 
-    /// <summary>Runs a JsonFx converter inside Newtonsoft.Json; the dictionary holds numbers, strings, bools and nested dictionaries.</summary>
+    /// <summary>Runs a JsonFx converter inside Newtonsoft.Json; the dictionary holds the object's plain values.</summary>
     class Adapter : Newtonsoft.Json.JsonConverter
     {
         readonly JsonConverter converter;
@@ -113,28 +114,7 @@ namespace Pathfinding.Serialization.JsonFx
         {
             if (reader.TokenType == JsonToken.Null)
                 return existingValue;
-            return converter.ReadJson(objectType, (Dictionary<string, object>) ToPlain(JToken.Load(reader)));
-        }
-
-        static object ToPlain(JToken token)
-        {
-            var obj = token as JObject;
-            if (obj != null)
-            {
-                var result = new Dictionary<string, object>();
-                foreach (var property in obj.Properties())
-                    result[property.Name] = ToPlain(property.Value);
-                return result;
-            }
-            var array = token as JArray;
-            if (array != null)
-            {
-                var result = new List<object>();
-                foreach (var item in array)
-                    result.Add(ToPlain(item));
-                return result.ToArray();
-            }
-            return ((JValue) token).Value;
+            return converter.ReadJson(objectType, JObject.Load(reader).Properties().ToDictionary(p => p.Name, p => ((JValue) p.Value).Value));
         }
     }
 }

@@ -118,7 +118,6 @@ public class uScriptCon_CompareBool : uScriptLogic
 public class uScriptCon_CompareString : uScriptLogic
 {
     public bool Same { get; private set; }
-    public bool Different { get { return !Same; } }
 
     public void In(string A, string B)
     {
@@ -133,11 +132,8 @@ public class uScriptAct_Delay : uScriptLogic
     private bool singleFrame;
     private int framesLeft;
     private bool running;
-    private bool stopping;
 
-    public bool Immediate { get; private set; }
     public bool AfterDelay { get; private set; }
-    public bool Stopped { get; private set; }
 
     public void In(float Duration, bool SingleFrame)
     {
@@ -145,33 +141,19 @@ public class uScriptAct_Delay : uScriptLogic
         singleFrame = SingleFrame;
         framesLeft = 1;
         running = true;
-        stopping = false;
-        Immediate = true;
         AfterDelay = false;
-        Stopped = false;
     }
 
     public void Stop(float Duration, bool SingleFrame)
     {
-        stopping = running;
         running = false;
-        Immediate = false;
         AfterDelay = false;
-        Stopped = false;
     }
 
     [Driven]
     public bool DrivenDelay()
     {
-        Immediate = false;
         AfterDelay = false;
-        Stopped = false;
-        if (stopping)
-        {
-            stopping = false;
-            Stopped = true;
-            return true;
-        }
         if (!running)
             return false;
 

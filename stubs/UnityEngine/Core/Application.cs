@@ -10,7 +10,6 @@ namespace UnityEngine
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
         public static event LogCallback logMessageReceived;
-        public static event LogCallback logMessageReceivedThreaded;
 
         internal static string s_Root;
         internal static string s_LastURL;
@@ -21,8 +20,6 @@ namespace UnityEngine
         // logMessageReceived is raised on the main thread: messages of other threads wait for the next frame.
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
-            LogCallback b = logMessageReceivedThreaded;
-            if (b != null) b(condition, stackTrace, type);
             if (s_MainThread >= 0 && s_MainThread != Environment.CurrentManagedThreadId)
             {
                 s_OtherThreadLogs.Enqueue(Tuple.Create(condition, stackTrace, type));
@@ -53,47 +50,25 @@ namespace UnityEngine
         public static string persistentDataPath { get { return Folder("persistent"); } }
         public static string temporaryCachePath { get { return Folder("cache"); } }
         public static string dataPath { get { return Folder("data"); } }
-        public static string streamingAssetsPath { get { return Folder("data/StreamingAssets"); } }
         public static string absoluteURL { get { return ""; } }
 
         public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.Android;
-        public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static bool isPlaying { get { return true; } }
         public static bool isFocused { get; internal set; } = true;
         public static string version { get; internal set; } = "1.0";
-        public static string identifier { get; internal set; } = "com.standin.game";
-        [Obsolete("Use identifier")]
-        public static string bundleIdentifier { get { return identifier; } }
-        public static string productName { get; internal set; } = "Game";
-        public static string companyName { get; internal set; } = "Company";
-        public static string unityVersion { get { return "5.6.0f1"; } }
         public static SystemLanguage systemLanguage { get; internal set; } = SystemLanguage.English;
-        public static NetworkReachability internetReachability { get; internal set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.BelowNormal;
 
         public static void Quit() { Engine.s_QuitRequested = true; }
         public static void OpenURL(string url) { s_LastURL = url; }
 
         [Obsolete("Use SceneManager")]
-        public static int loadedLevel { get { return SceneManager.GetActiveScene().buildIndex; } }
-        [Obsolete("Use SceneManager")]
         public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
-        [Obsolete("Use SceneManager")]
-        public static int levelCount { get { return SceneManager.sceneCountInBuildSettings; } }
-        [Obsolete("Use SceneManager")]
-        public static bool isLoadingLevel { get { return Scenes.IsLoading; } }
 
         [Obsolete("Use SceneManager.LoadScene")]
         public static void LoadLevel(string name) { SceneManager.LoadScene(name, LoadSceneMode.Single); }
         [Obsolete("Use SceneManager.LoadScene")]
         public static void LoadLevel(int index) { SceneManager.LoadScene(index, LoadSceneMode.Single); }
-        [Obsolete("Use SceneManager.LoadSceneAsync")]
-        public static AsyncOperation LoadLevelAsync(string levelName) { return SceneManager.LoadSceneAsync(levelName, LoadSceneMode.Single); }
-        [Obsolete("Use SceneManager.LoadSceneAsync")]
-        public static AsyncOperation LoadLevelAsync(int index) { return SceneManager.LoadSceneAsync(index, LoadSceneMode.Single); }
         [Obsolete("Use SceneManager.LoadScene")]
         public static void LoadLevelAdditive(string name) { SceneManager.LoadScene(name, LoadSceneMode.Additive); }
         [Obsolete("Use SceneManager.LoadScene")]
@@ -108,9 +83,7 @@ namespace UnityEngine
             platform = RuntimePlatform.Android;
             isFocused = true;
             systemLanguage = SystemLanguage.English;
-            internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             targetFrameRate = -1;
-            runInBackground = false;
             s_LastURL = null;
         }
     }

@@ -45,20 +45,6 @@ namespace UnityEngine
         public override void Reset() { m_WaitUntil = -1f; }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return !m_Predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return m_Predicate(); } }
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_Owner;
@@ -81,12 +67,6 @@ namespace UnityEngine
         public float progress { get; internal set; }
         public int priority { get; set; }
         public bool allowSceneActivation { get; set; } = true;
-
-        public event Action<AsyncOperation> completed
-        {
-            add { if (isDone) value(this); else m_Completed += value; }
-            remove { m_Completed -= value; }
-        }
 
         internal void Complete()
         {
@@ -222,26 +202,20 @@ namespace UnityEngine
             public MonoBehaviour Owner;
             public string Method;
             public float Time;
-            public float Repeat;
         }
 
         private static readonly List<Entry> s_List = new List<Entry>();
 
         internal static void Clear() { s_List.Clear(); }
 
-        internal static void Add(MonoBehaviour owner, string method, float delay, float repeat)
+        internal static void Add(MonoBehaviour owner, string method, float delay)
         {
-            s_List.Add(new Entry { Owner = owner, Method = method, Time = UnityEngine.Time.time + delay, Repeat = repeat });
+            s_List.Add(new Entry { Owner = owner, Method = method, Time = UnityEngine.Time.time + delay });
         }
 
         internal static void Cancel(MonoBehaviour owner, string method)
         {
             s_List.RemoveAll(e => e.Owner == (object)owner && (method == null || e.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_List.Any(e => e.Owner == (object)owner && (method == null || e.Method == method));
         }
 
         internal static void Tick()
@@ -252,8 +226,7 @@ namespace UnityEngine
                 if (!s_List.Contains(e)) continue;
                 if (!Object.IsAlive(e.Owner)) { s_List.Remove(e); continue; }
                 if (now < e.Time) continue;
-                if (e.Repeat < 0f) s_List.Remove(e);
-                else e.Time = Math.Max(e.Time + e.Repeat, e.Repeat > 0f ? e.Time + e.Repeat : now + 0.0001f);
+                s_List.Remove(e);
                 MethodInfo m = Messages.Find(e.Owner.GetType(), e.Method, 0);
                 if (m == null) Debug.LogError("Trying to Invoke method: " + e.Owner.GetType().Name + "." + e.Method + " couldn't be called.");
                 else Messages.Invoke(e.Owner, m, null);

@@ -31,7 +31,6 @@ namespace UnityEngine
 
         internal static void AddRoot(GameObject go) { if (go.m_Scene != null && !go.m_Scene.Roots.Contains(go)) go.m_Scene.Roots.Add(go); }
         internal static void RemoveRoot(GameObject go) { if (go.m_Scene != null) go.m_Scene.Roots.Remove(go); }
-        internal static int RootIndex(GameObject go) { return go.m_Scene != null ? go.m_Scene.Roots.IndexOf(go) : 0; }
 
         internal static void SetRootIndex(GameObject go, int index)
         {
@@ -328,7 +327,6 @@ namespace UnityEngine
             while (s_FixedAccumulator >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f)
             {
                 s_FixedAccumulator -= Time.fixedDeltaTime;
-                Time.s_FixedTime += Time.fixedDeltaTime;
                 Broadcast("FixedUpdate", true);
             }
             Broadcast("Update", true);

@@ -91,10 +91,7 @@ namespace UnityEngine
             PlayerPrefs.Reload();
         }
 
-        public static void SetPlatform(RuntimePlatform platform) { Application.platform = platform; }
         public static void SetSystemLanguage(SystemLanguage language) { Application.systemLanguage = language; }
-        public static void SetInternetReachability(NetworkReachability reachability) { Application.internetReachability = reachability; }
-        public static void SetVersion(string version) { Application.version = version; }
 
         // Sends OnApplicationPause(paused) to every active component.
         public static void SetPaused(bool paused) { Engine.BroadcastAll("OnApplicationPause", paused); }

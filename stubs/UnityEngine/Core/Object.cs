@@ -19,8 +19,6 @@ namespace UnityEngine
 
         public HideFlags hideFlags { get; set; }
 
-        public int GetInstanceID() { return m_InstanceID; }
-
         public override int GetHashCode() { return m_InstanceID; }
 
         public override bool Equals(object other)

@@ -58,11 +58,6 @@ namespace UnityEngine
         public void SetDirty() { }
     }
 
-    public sealed class ResourceRequest : AsyncOperation
-    {
-        public Object asset { get; internal set; }
-    }
-
     public sealed class Resources
     {
         // Other parts of the stand-in add loaders here for their asset types: (file path, asked type) -> asset or null.
@@ -88,48 +83,6 @@ namespace UnityEngine
                 if (o != null) return o;
             }
             return null;
-        }
-
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            ResourceRequest r = new ResourceRequest { asset = Load(path, type) };
-            r.Complete();
-            return r;
-        }
-
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
-        {
-            List<Object> all = new List<Object>();
-            string dir = Path.Combine(Root, path ?? "");
-            if (Directory.Exists(dir))
-                foreach (string f in Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
-                {
-                    if (f.EndsWith(".meta", StringComparison.OrdinalIgnoreCase)) continue;
-                    Object o = LoadFile(f, systemTypeInstance);
-                    if (o != null) all.Add(o);
-                }
-            else all.AddRange(Files(path).Select(f => LoadFile(f, systemTypeInstance)).Where(o => o != null).Take(1));
-            return all.ToArray();
-        }
-
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Engine.FindObjects(typeof(T), true).Cast<T>().ToArray(); }
-        public static Object[] FindObjectsOfTypeAll(Type type) { return Engine.FindObjects(type, true).ToArray(); }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
-            foreach (string k in s_Cache.Where(p => p.Value == (object)assetToUnload).Select(p => p.Key).ToArray()) s_Cache.Remove(k);
-        }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            AsyncOperation op = new AsyncOperation();
-            op.Complete();
-            return op;
         }
 
         // Files whose path without extension is the asked path (the engine's Resources paths have no extension).

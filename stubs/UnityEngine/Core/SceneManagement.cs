@@ -29,11 +29,6 @@ namespace UnityEngine.SceneManagement
         public string path { get { return m_Data != null && m_Data.BuildIndex >= 0 ? "Assets/Scenes/" + m_Data.Name + ".unity" : ""; } }
         public int buildIndex { get { return m_Data != null ? m_Data.BuildIndex : -1; } }
         public bool isLoaded { get { return m_Data != null && m_Data.IsLoaded; } }
-        public bool isDirty { get { return false; } }
-        public int rootCount { get { return m_Data != null ? m_Data.Roots.Count(Object.IsAlive) : 0; } }
-        public bool IsValid() { return m_Data != null; }
-        public GameObject[] GetRootGameObjects() { return m_Data != null ? m_Data.Roots.Where(Object.IsAlive).ToArray() : new GameObject[0]; }
-        public void GetRootGameObjects(List<GameObject> rootGameObjects) { rootGameObjects.Clear(); rootGameObjects.AddRange(GetRootGameObjects()); }
 
         public static bool operator ==(Scene a, Scene b) { return a.m_Data == b.m_Data; }
         public static bool operator !=(Scene a, Scene b) { return a.m_Data != b.m_Data; }
@@ -44,24 +39,9 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static event Action<Scene> sceneUnloaded;
-        public static event Action<Scene, Scene> activeSceneChanged;
-
-        public static int sceneCount { get { return Scenes.Loaded.Count; } }
-        public static int sceneCountInBuildSettings { get { return Scenes.Registered.Count; } }
 
         public static Scene GetActiveScene() { return new Scene(Scenes.Active); }
 
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.IsValid() || !Scenes.Loaded.Contains(scene.Data)) return false;
-            Scene old = GetActiveScene();
-            Scenes.Active = scene.Data;
-            if (activeSceneChanged != null) activeSceneChanged(old, scene);
-            return true;
-        }
-
-        public static Scene GetSceneAt(int index) { return new Scene(Scenes.Loaded[index]); }
         public static Scene GetSceneByName(string name) { return new Scene(Scenes.Loaded.FirstOrDefault(s => s.Name == name)); }
         public static Scene GetSceneByBuildIndex(int buildIndex) { return new Scene(Scenes.Loaded.FirstOrDefault(s => s.BuildIndex == buildIndex)); }
 
@@ -75,16 +55,6 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { string n = Scenes.NameOf(sceneBuildIndex); return n != null ? Scenes.Queue(n, mode, true) : null; }
 
-        public static AsyncOperation UnloadSceneAsync(string sceneName) { return UnloadSceneAsync(GetSceneByName(sceneName)); }
-        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) { return UnloadSceneAsync(GetSceneByBuildIndex(sceneBuildIndex)); }
-        public static AsyncOperation UnloadSceneAsync(Scene scene)
-        {
-            if (!Scenes.Unload(scene.Data)) return null;
-            AsyncOperation op = new AsyncOperation();
-            Scenes.Pending.Add(new Scenes.Load { Op = op, Unload = true });
-            return op;
-        }
-
         [Obsolete("Use UnloadSceneAsync")]
         public static bool UnloadScene(string sceneName) { return Scenes.Unload(GetSceneByName(sceneName).Data); }
         [Obsolete("Use UnloadSceneAsync")]
@@ -92,23 +62,7 @@ namespace UnityEngine.SceneManagement
         [Obsolete("Use UnloadSceneAsync")]
         public static bool UnloadScene(Scene scene) { return Scenes.Unload(scene.Data); }
 
-        public static void MoveGameObjectToScene(GameObject go, Scene scene)
-        {
-            if (go.transform.parent != null || !scene.IsValid()) return;
-            Engine.RemoveRoot(go);
-            go.m_Scene = scene.Data;
-            Engine.AddRoot(go);
-        }
-
-        public static Scene CreateScene(string sceneName)
-        {
-            SceneData s = new SceneData { Name = sceneName };
-            Scenes.Loaded.Add(s);
-            return new Scene(s);
-        }
-
         internal static void RaiseLoaded(Scene s, LoadSceneMode mode) { if (sceneLoaded != null) sceneLoaded(s, mode); }
-        internal static void RaiseUnloaded(Scene s) { if (sceneUnloaded != null) sceneUnloaded(s); }
     }
 }
 
@@ -124,7 +78,6 @@ namespace UnityEngine
             public string Name;
             public LoadSceneMode Mode;
             public AsyncOperation Op;
-            public bool Unload;
             public int Frames;
         }
 
@@ -134,7 +87,6 @@ namespace UnityEngine
         internal static SceneData Active;
         internal static SceneData DontDestroy;
         internal static SceneData s_Building;
-        internal static bool IsLoading { get { return Pending.Any(p => !p.Unload); } }
 
         static Scenes() { Reset(); }
 
@@ -178,7 +130,6 @@ namespace UnityEngine
         {
             foreach (Load l in Pending.ToArray())
             {
-                if (l.Unload) { Pending.Remove(l); l.Op.Complete(); continue; }
                 if (l.Op == null) { Pending.Remove(l); LoadNow(l.Name, l.Mode); continue; }
                 // Async: progress rises to 0.9 over three frames, then the scene activates when allowed.
                 l.Frames++;
@@ -197,8 +148,7 @@ namespace UnityEngine
             {
                 SceneData[] old = Loaded.ToArray();
                 Engine.DestroyGameObjects(old.SelectMany(s => s.Roots).ToArray());
-                foreach (SceneData s in old) { s.IsLoaded = false; Loaded.Remove(s); SceneManager.RaiseUnloaded(new Scene(s)); }
-                Time.s_LevelLoadTime = Time.time;
+                foreach (SceneData s in old) { s.IsLoaded = false; Loaded.Remove(s); }
             }
             SceneData scene = new SceneData { Name = name, BuildIndex = IndexOf(name) };
             Loaded.Add(scene);
@@ -221,7 +171,6 @@ namespace UnityEngine
             s.IsLoaded = false;
             Loaded.Remove(s);
             if (Active == s) Active = Loaded[0];
-            SceneManager.RaiseUnloaded(new Scene(s));
             return true;
         }
     }

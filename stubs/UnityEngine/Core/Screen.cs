@@ -21,18 +21,12 @@ namespace UnityEngine
         public static float dpi { get { return s_Dpi; } }
         public static bool fullScreen { get; set; } = true;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Landscape;
-        public static bool autorotateToPortrait { get; set; } = true;
-        public static bool autorotateToPortraitUpsideDown { get; set; } = true;
-        public static bool autorotateToLandscapeLeft { get; set; } = true;
-        public static bool autorotateToLandscapeRight { get; set; } = true;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
         [Obsolete("Use Cursor.lockState")]
         public static bool lockCursor { get { return s_LockCursor; } set { s_LockCursor = value; } }
         private static bool s_LockCursor;
-        public static bool showCursor { get; set; } = true;
 
         public static Resolution currentResolution { get { return new Resolution { width = s_Width, height = s_Height, refreshRate = 60 }; } }
-        public static Resolution[] resolutions { get { return new[] { currentResolution }; } }
 
         public static void SetResolution(int width, int height, bool fullscreen) { s_Width = width; s_Height = height; fullScreen = fullscreen; }
         public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate) { SetResolution(width, height, fullscreen); }
@@ -44,7 +38,6 @@ namespace UnityEngine
             orientation = ScreenOrientation.Landscape;
             sleepTimeout = SleepTimeout.SystemSetting;
             s_LockCursor = false;
-            showCursor = true;
         }
     }
 
@@ -56,27 +49,7 @@ namespace UnityEngine
 
     public sealed class SystemInfo
     {
-        public const string unsupportedIdentifier = "n/a";
         public static int systemMemorySize { get { return 4096; } }
         public static int graphicsMemorySize { get { return 1024; } }
-        public static string graphicsDeviceName { get { return "Stand-in GPU"; } }
-        public static string graphicsDeviceVendor { get { return "Stand-in"; } }
-        public static string graphicsDeviceVersion { get { return "Stand-in 1.0"; } }
-        public static int graphicsShaderLevel { get { return 30; } }
-        public static string deviceModel { get { return "Stand-in Device"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
-        public static DeviceType deviceType { get { return DeviceType.Handheld; } }
-        public static string deviceUniqueIdentifier { get { return "standin-" + Environment.MachineName.GetHashCode().ToString("x8"); } }
-        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-        public static int processorCount { get { return Environment.ProcessorCount; } }
-        public static string processorType { get { return "Stand-in CPU"; } }
-        public static int processorFrequency { get { return 2000; } }
-        public static bool supportsImageEffects { get { return true; } }
-        public static bool supportsRenderTextures { get { return true; } }
-        public static bool supportsShadows { get { return true; } }
-        public static bool supportsAccelerometer { get { return false; } }
-        public static bool supportsGyroscope { get { return false; } }
-        public static bool supportsVibration { get { return false; } }
-        public static int maxTextureSize { get { return 4096; } }
     }
 }

@@ -4,22 +4,15 @@ namespace UnityEngine
     public sealed class Time
     {
         private static float s_TimeScale = 1f;
-        internal static float s_FixedTime;
-        internal static float s_LevelLoadTime;
 
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float timeSinceLevelLoad { get { return time - s_LevelLoadTime; } }
         public static int frameCount { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get { return s_FixedTime; } }
-        public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
-        public static int captureFramerate { get; set; }
         public static float timeScale { get { return s_TimeScale; } set { s_TimeScale = value < 0f ? 0f : value; } }
 
         internal static void Advance(float step)
@@ -37,8 +30,6 @@ namespace UnityEngine
             time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
             frameCount = 0;
             s_TimeScale = 1f;
-            s_FixedTime = 0f;
-            s_LevelLoadTime = 0f;
             fixedDeltaTime = 0.02f;
             maximumDeltaTime = 0.3333333f;
         }

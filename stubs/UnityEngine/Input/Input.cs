@@ -25,7 +25,6 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) { return InputHost.current.Key(key); }
         public static bool GetKeyDown(KeyCode key) { return InputHost.current.Key(key) && !InputHost.previous.Key(key); }
-        public static bool GetKeyUp(KeyCode key) { return !InputHost.current.Key(key) && InputHost.previous.Key(key); }
 
         public static bool GetButton(string buttonName) { return InputHost.current.buttons.Contains(buttonName); }
         public static bool GetButtonDown(string buttonName) { return GetButton(buttonName) && !InputHost.previous.buttons.Contains(buttonName); }
@@ -94,7 +93,6 @@ namespace UnityEngine
         public static void SetMouseButton(int button, bool pressed) { pending.mouseButtons[button] = pressed; }
         public static void SetKey(KeyCode key, bool pressed) { if (pressed) pending.keys.Add(key); else pending.keys.Remove(key); }
         public static void SetAxis(string axisName, float value) { pending.axes[axisName] = value; }
-        public static void ClearAxis(string axisName) { pending.axes.Remove(axisName); }
         public static void SetButton(string buttonName, bool pressed) { if (pressed) pending.buttons.Add(buttonName); else pending.buttons.Remove(buttonName); }
         public static void SetTouches(params Touch[] touches) { pending.touches = (Touch[])(touches ?? new Touch[0]).Clone(); }
         public static void SetTouchSupported(bool supported) { touchSupported = supported; }

@@ -24,7 +24,6 @@ namespace UnityEngine
         public T Get<T>(string fieldName) { return Blank<T>(fieldName); }
         public void Set<T>(string fieldName, T val) { }
         public T GetStatic<T>(string fieldName) { return Blank<T>(fieldName); }
-        public void SetStatic<T>(string fieldName, T val) { }
         public void Dispose() { }
     }
 

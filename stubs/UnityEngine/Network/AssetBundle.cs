@@ -14,8 +14,6 @@ namespace UnityEngine
         readonly List<string> assets = new List<string>();
         readonly List<Object> loaded = new List<Object>();
 
-        public bool isStreamedSceneAssetBundle { get { return scenes.Count > 0; } }
-
         public static AssetBundle LoadFromFile(string path)
         {
             byte[] data = null;

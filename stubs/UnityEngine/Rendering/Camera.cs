@@ -22,9 +22,6 @@ namespace UnityEngine
             get { Rect r = rect; return new Rect(r.x * Screen.width, r.y * Screen.height, r.width * Screen.width, r.height * Screen.height); }
         }
 
-        public int pixelWidth { get { return (int)pixelRect.width; } }
-        public int pixelHeight { get { return (int)pixelRect.height; } }
-
         public float aspect
         {
             get { return aspectValue > 0f ? aspectValue : pixelRect.height > 0f ? pixelRect.width / pixelRect.height : 1f; }
@@ -37,7 +34,7 @@ namespace UnityEngine
             get
             {
                 foreach (Camera c in Object.FindObjectsOfType<Camera>())
-                    if (c.isActiveAndEnabled && c.CompareTag("MainCamera")) return c;
+                    if (c.isActiveAndEnabled && c.tag == "MainCamera") return c;
                 return null;
             }
         }

@@ -3,10 +3,7 @@ namespace UnityEngine
 {
     public static class GL
     {
-        public const int TRIANGLES = 4;
         public const int TRIANGLE_STRIP = 5;
-        public const int QUADS = 7;
-        public const int LINES = 1;
 
         public static void PushMatrix() { }
         public static void PopMatrix() { }
@@ -24,7 +21,6 @@ namespace UnityEngine
         static int level = 3;
 
         public static string[] names { get { return (string[])levelNames.Clone(); } }
-        public static int GetQualityLevel() { return level; }
         public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = Mathf.Clamp(index, 0, levelNames.Length - 1); }
         public static int masterTextureLimit { get; set; }

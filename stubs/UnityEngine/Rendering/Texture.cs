@@ -37,27 +37,14 @@ namespace UnityEngine
         public override int width { get { return w; } }
         public override int height { get { return h; } }
 
-        Color32 Read(int x, int y) { return pixels[Mathf.Clamp(y, 0, h - 1) * w + Mathf.Clamp(x, 0, w - 1)]; }
-
         Color32 Store(Color c) { if (format == TextureFormat.RGB24) c.a = 1f; return c; }
-
-        public Color GetPixel(int x, int y) { return Read(x, y); }
 
         public void SetPixel(int x, int y, Color color)
         {
             if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = Store(color);
         }
 
-        public Color[] GetPixels() { return Array.ConvertAll(pixels, c => (Color)c); }
-        public void SetPixels(Color[] colors) { pixels = Array.ConvertAll(Check(colors), c => Store(c)); }
         public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
-        public void SetPixels32(Color32[] colors) { pixels = Array.ConvertAll(Check(colors), c => Store(c)); }
-
-        T[] Check<T>(T[] colors)
-        {
-            if (colors == null || colors.Length != w * h) throw new ArgumentException("Array size must be at least width*height");
-            return colors;
-        }
 
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }

@@ -69,9 +69,6 @@ namespace UnityEngine
         public int sortingOrder { get; set; }
         public bool overrideSorting { get; set; }
         public float scaleFactor { get; set; } = 1f;
-        public float referencePixelsPerUnit { get; set; } = 100f;
-        public bool pixelPerfect { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
 
         public bool isRootCanvas { get { Transform p = transform.parent; return p == null || p.GetComponentInParent<Canvas>() == null; } }
 
@@ -164,10 +161,8 @@ namespace UnityEngine
     public sealed class CanvasRenderer : Component
     {
         private Color m_Color = Color.white;
-        public bool cull { get; set; }
         public Color GetColor() { return m_Color; }
         public void SetColor(Color color) { m_Color = color; }
-        public float GetAlpha() { return m_Color.a; }
         public void SetAlpha(float alpha) { m_Color.a = alpha; }
     }
 
@@ -290,10 +285,6 @@ namespace UnityEngine.UI
         {
             if (element != null && !s_Graphic.Contains(element)) s_Graphic.Add(element);
         }
-
-        public static void UnRegisterCanvasElementForRebuild(ICanvasElement element) { s_Layout.Remove(element); s_Graphic.Remove(element); s_Next.Remove(element); }
-
-        public static bool IsRebuildingLayout() { return s_PerformingLayout; }
 
         internal static void Clear() { s_Layout.Clear(); s_Graphic.Clear(); s_Next.Clear(); s_PerformingLayout = false; }
 

@@ -17,11 +17,7 @@ namespace UnityEngine.EventSystems
         protected virtual void OnDestroy() { }
         public virtual bool IsActive() { return isActiveAndEnabled; }
         protected virtual void OnRectTransformDimensionsChange() { }
-        protected virtual void OnBeforeTransformParentChanged() { }
         protected virtual void OnTransformParentChanged() { }
-        protected virtual void OnDidApplyAnimationProperties() { }
-        protected virtual void OnCanvasGroupChanged() { }
-        protected virtual void OnCanvasHierarchyChanged() { }
         public bool IsDestroyed() { return this == null; }
     }
 
@@ -66,7 +62,6 @@ namespace UnityEngine.EventSystems
         public GameObject pointerPress { get; set; }
         public GameObject rawPointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
-        public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
         public List<GameObject> hovered = new List<GameObject>();
         public bool eligibleForClick { get; set; }
@@ -74,7 +69,6 @@ namespace UnityEngine.EventSystems
         public float clickTime { get; set; }
         public bool dragging { get; set; }
         public bool useDragThreshold { get; set; }
-        public Camera enterEventCamera { get { return pointerCurrentRaycast.eventCamera; } }
         public Camera pressEventCamera { get { return pointerPressRaycast.eventCamera; } }
         public bool IsPointerMoving() { return delta.sqrMagnitude > 0f; }
     }
@@ -171,7 +165,6 @@ namespace UnityEngine.EventSystems
         }
 
         public int pixelDragThreshold { get; set; } = 5;
-        public bool sendNavigationEvents { get; set; } = true;
         public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
         public bool alreadySelecting { get { return m_SelectionGuard; } }
 
@@ -198,23 +191,6 @@ namespace UnityEngine.EventSystems
         {
             raycastResults.Clear();
             GraphicRaycast.Raycast(eventData.position, raycastResults);
-        }
-
-        public bool IsPointerOverGameObject() { return IsPointerOverGameObject(-1); }
-
-        public bool IsPointerOverGameObject(int pointerId)
-        {
-            Vector2 position = Input.mousePosition;
-            if (pointerId >= 0)
-            {
-                bool found = false;
-                foreach (Touch t in Input.touches)
-                    if (t.fingerId == pointerId) { position = t.position; found = true; }
-                if (!found) return false;
-            }
-            List<RaycastResult> results = new List<RaycastResult>();
-            RaycastAll(new PointerEventData(this) { position = position }, results);
-            return results.Count > 0;
         }
 
         protected virtual void Update()
@@ -245,7 +221,6 @@ namespace UnityEngine.EventSystems
             List<RaycastResult> results = new List<RaycastResult>();
             RaycastAll(data, results);
             RaycastResult hit = results.Count > 0 ? results[0] : default(RaycastResult);
-            data.pointerCurrentRaycast = hit;
             GameObject over = hit.gameObject;
             if (hovers) HandleEnterExit(data, over);
 

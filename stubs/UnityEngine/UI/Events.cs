@@ -16,7 +16,6 @@ namespace UnityEngine.Events
 
         protected void AddCall(Delegate call) { if (call != null) m_Calls.Add(call); }
         protected void RemoveCall(Delegate call) { int i = m_Calls.LastIndexOf(call); if (i >= 0) m_Calls.RemoveAt(i); }
-        public void RemoveAllListeners() { m_Calls.Clear(); }
 
         // A listener added or removed while invoking takes effect from the next Invoke.
         protected void InvokeCalls(Action<Delegate> call)

@@ -38,7 +38,6 @@ namespace UnityEngine.UI
         public virtual void Rebuild(CanvasUpdate update) { }
         public virtual void LayoutComplete() { }
         public virtual void GraphicUpdateComplete() { }
-        public virtual void SetNativeSize() { }
 
         protected override void OnEnable() { base.OnEnable(); SetAllDirty(); }
         protected override void OnDisable() { if (rectTransform != null) LayoutRebuilder.MarkLayoutForRebuild(rectTransform); base.OnDisable(); }
@@ -86,13 +85,11 @@ namespace UnityEngine.UI
 
     public abstract class MaskableGraphic : Graphic
     {
-        public bool maskable { get; set; } = true;
     }
 
     public class Image : MaskableGraphic, ILayoutElement, ICanvasRaycastFilter
     {
         public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
-        public enum FillMethod { Horizontal = 0, Vertical = 1, Radial90 = 2, Radial180 = 3, Radial360 = 4 }
 
         [SerializeField] private Sprite m_Sprite;
         [SerializeField] private Type m_Type;
@@ -103,17 +100,7 @@ namespace UnityEngine.UI
         public Sprite overrideSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; } set { m_OverrideSprite = value; SetAllDirty(); } }
         public Type type { get { return m_Type; } set { m_Type = value; SetVerticesDirty(); } }
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); SetVerticesDirty(); } }
-        public FillMethod fillMethod { get; set; }
-        public bool preserveAspect { get; set; }
         public override Texture mainTexture { get { Sprite s = overrideSprite; return s != null ? s.texture : null; } }
-
-        public override void SetNativeSize()
-        {
-            Sprite s = overrideSprite;
-            if (s == null) return;
-            rectTransform.anchorMax = rectTransform.anchorMin;
-            rectTransform.sizeDelta = s.rect.size;
-        }
 
         public virtual void CalculateLayoutInputHorizontal() { }
         public virtual void CalculateLayoutInputVertical() { }
@@ -130,9 +117,7 @@ namespace UnityEngine.UI
     public class RawImage : MaskableGraphic
     {
         [SerializeField] private Texture m_Texture;
-        [SerializeField] private Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
         public Texture texture { get { return m_Texture; } set { m_Texture = value; SetAllDirty(); } }
-        public Rect uvRect { get { return m_UVRect; } set { m_UVRect = value; SetVerticesDirty(); } }
         public override Texture mainTexture { get { return m_Texture; } }
     }
 
@@ -162,7 +147,6 @@ namespace UnityEngine.UI
         public TextAnchor alignment { get; set; }
         public float lineSpacing { get; set; } = 1f;
         public bool supportRichText { get; set; } = true;
-        public bool resizeTextForBestFit { get; set; }
         public HorizontalWrapMode horizontalOverflow { get; set; }
 
         // Plain metrics: each character half the font size wide, each line the font size times lineSpacing high.

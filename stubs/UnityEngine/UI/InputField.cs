@@ -9,8 +9,6 @@ namespace UnityEngine.UI
 {
     public class InputField : Selectable, IPointerClickHandler
     {
-        public enum ContentType { Standard = 0, Autocorrected = 1, IntegerNumber = 2, DecimalNumber = 3, Alphanumeric = 4, Name = 5, EmailAddress = 6, Password = 7, Pin = 8, Custom = 9 }
-
         [Serializable]
         public class SubmitEvent : UnityEvent<string> { }
 
@@ -18,18 +16,13 @@ namespace UnityEngine.UI
         public class OnChangeEvent : UnityEvent<string> { }
 
         [SerializeField] private Text m_TextComponent;
-        [SerializeField] private Graphic m_Placeholder;
         [SerializeField] private string m_Text = "";
-        [SerializeField] private int m_CharacterLimit;
         [SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
         [SerializeField] private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
         private bool m_AllowInput, m_ShouldActivateNextUpdate, m_WasCanceled;
         private string m_OriginalText = "";
 
         public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
-        public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; UpdateLabel(); } }
-        public ContentType contentType { get; set; }
-        public int characterLimit { get { return m_CharacterLimit; } set { m_CharacterLimit = Math.Max(0, value); text = m_Text; } }
         public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
         public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
         public OnChangeEvent onValueChange { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
@@ -41,7 +34,6 @@ namespace UnityEngine.UI
             set
             {
                 string v = value ?? "";
-                if (m_CharacterLimit > 0 && v.Length > m_CharacterLimit) v = v.Substring(0, m_CharacterLimit);
                 if (m_Text == v) return;
                 m_Text = v;
                 UpdateLabel();
@@ -51,8 +43,7 @@ namespace UnityEngine.UI
 
         private void UpdateLabel()
         {
-            if (m_TextComponent != null) m_TextComponent.text = contentType == ContentType.Password ? new string('*', m_Text.Length) : m_Text;
-            if (m_Placeholder != null) m_Placeholder.enabled = m_Text.Length == 0;
+            if (m_TextComponent != null) m_TextComponent.text = m_Text;
         }
 
         protected override void OnEnable() { base.OnEnable(); UpdateLabel(); }

@@ -85,8 +85,6 @@ namespace UnityEngine.UI
             CanvasUpdateRegistry.TryRegisterCanvasElementForLayoutRebuild(new LayoutRebuilder(root));
         }
 
-        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { new LayoutRebuilder(layoutRoot).Rebuild(CanvasUpdate.Layout); }
-
         public void Rebuild(CanvasUpdate executing)
         {
             if (executing != CanvasUpdate.Layout || m_Root == null || !m_Root.gameObject.activeInHierarchy) return;
@@ -159,10 +157,6 @@ namespace UnityEngine.UI
         public virtual float flexibleHeight { get { return m_TotalFlexibleSize.y; } }
         public virtual int layoutPriority { get { return 0; } }
 
-        protected float GetTotalMinSize(int axis) { return m_TotalMinSize[axis]; }
-        protected float GetTotalPreferredSize(int axis) { return m_TotalPreferredSize[axis]; }
-        protected float GetTotalFlexibleSize(int axis) { return m_TotalFlexibleSize[axis]; }
-
         protected void SetLayoutInputForAxis(float totalMin, float totalPreferred, float totalFlexible, int axis)
         {
             m_TotalMinSize[axis] = totalMin;
@@ -213,19 +207,15 @@ namespace UnityEngine.UI
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
     {
         [SerializeField] protected float m_Spacing;
-        [SerializeField] protected bool m_ChildForceExpandWidth = true;
-        [SerializeField] protected bool m_ChildForceExpandHeight = true;
 
         public float spacing { get { return m_Spacing; } set { SetProperty(ref m_Spacing, value); } }
-        public bool childForceExpandWidth { get { return m_ChildForceExpandWidth; } set { SetProperty(ref m_ChildForceExpandWidth, value); } }
-        public bool childForceExpandHeight { get { return m_ChildForceExpandHeight; } set { SetProperty(ref m_ChildForceExpandHeight, value); } }
 
         private void ChildSizes(RectTransform child, int axis, out float min, out float preferred, out float flexible)
         {
             min = LayoutUtility.GetMinSize(child, axis);
             preferred = LayoutUtility.GetPreferredSize(child, axis);
             flexible = LayoutUtility.GetFlexibleSize(child, axis);
-            if (axis == 0 ? m_ChildForceExpandWidth : m_ChildForceExpandHeight) flexible = Mathf.Max(flexible, 1f);
+            flexible = Mathf.Max(flexible, 1f);
         }
 
         // Totals of the children along the axis: summed with spacing along the stacking axis, the largest across it.
@@ -254,75 +244,36 @@ namespace UnityEngine.UI
             if (!alongOtherAxis && rectChildren.Count > 0) { totalMin -= spacing; totalPreferred -= spacing; }
             SetLayoutInputForAxis(totalMin, Mathf.Max(totalMin, totalPreferred), totalFlexible, axis);
         }
-
-        protected void SetChildrenAlongAxis(int axis, bool isVertical)
-        {
-            float size = rectTransform.rect.size[axis];
-            float combinedPadding = axis == 0 ? padding.horizontal : padding.vertical;
-            if (isVertical ^ (axis == 1))
-            {
-                foreach (RectTransform child in rectChildren)
-                {
-                    float min, preferred, flexible;
-                    ChildSizes(child, axis, out min, out preferred, out flexible);
-                    float required = Mathf.Clamp(size - combinedPadding, min, flexible > 0f ? size : preferred);
-                    SetChildAlongAxis(child, axis, GetStartOffset(axis, required), required);
-                }
-                return;
-            }
-            float pos = axis == 0 ? padding.left : padding.top;
-            float tMin = GetTotalMinSize(axis), tPref = GetTotalPreferredSize(axis), tFlex = GetTotalFlexibleSize(axis);
-            if (tFlex == 0f && tPref < size) pos = GetStartOffset(axis, tPref - combinedPadding);
-            float lerp = tMin != tPref ? Mathf.Clamp01((size - tMin) / (tPref - tMin)) : 0f;
-            float perFlexible = size > tPref && tFlex > 0f ? (size - tPref) / tFlex : 0f;
-            foreach (RectTransform child in rectChildren)
-            {
-                float min, preferred, flexible;
-                ChildSizes(child, axis, out min, out preferred, out flexible);
-                float childSize = Mathf.Lerp(min, preferred, lerp) + flexible * perFlexible;
-                SetChildAlongAxis(child, axis, pos, childSize);
-                pos += childSize + spacing;
-            }
-        }
     }
 
     public class GridLayoutGroup : LayoutGroup
     {
         public enum Corner { UpperLeft = 0, UpperRight = 1, LowerLeft = 2, LowerRight = 3 }
         public enum Axis { Horizontal = 0, Vertical = 1 }
-        public enum Constraint { Flexible = 0, FixedColumnCount = 1, FixedRowCount = 2 }
 
         [SerializeField] protected Corner m_StartCorner;
         [SerializeField] protected Axis m_StartAxis;
         [SerializeField] protected Vector2 m_CellSize = new Vector2(100f, 100f);
         [SerializeField] protected Vector2 m_Spacing;
-        [SerializeField] protected Constraint m_Constraint;
-        [SerializeField] protected int m_ConstraintCount = 2;
 
         public Corner startCorner { get { return m_StartCorner; } set { SetProperty(ref m_StartCorner, value); } }
         public Axis startAxis { get { return m_StartAxis; } set { SetProperty(ref m_StartAxis, value); } }
         public Vector2 cellSize { get { return m_CellSize; } set { SetProperty(ref m_CellSize, value); } }
         public Vector2 spacing { get { return m_Spacing; } set { SetProperty(ref m_Spacing, value); } }
-        public Constraint constraint { get { return m_Constraint; } set { SetProperty(ref m_Constraint, value); } }
-        public int constraintCount { get { return m_ConstraintCount; } set { SetProperty(ref m_ConstraintCount, Mathf.Max(1, value)); } }
 
         public override void CalculateLayoutInputHorizontal()
         {
             base.CalculateLayoutInputHorizontal();
             int n = rectChildren.Count;
-            int minColumns = m_Constraint == Constraint.FixedColumnCount ? m_ConstraintCount : m_Constraint == Constraint.FixedRowCount ? Mathf.CeilToInt(n / (float)m_ConstraintCount - 0.001f) : 1;
-            int preferredColumns = m_Constraint == Constraint.Flexible ? Mathf.CeilToInt(Mathf.Sqrt(n)) : minColumns;
-            SetLayoutInputForAxis(padding.horizontal + (m_CellSize.x + m_Spacing.x) * minColumns - m_Spacing.x,
+            int preferredColumns = Mathf.CeilToInt(Mathf.Sqrt(n));
+            SetLayoutInputForAxis(padding.horizontal + m_CellSize.x,
                 padding.horizontal + (m_CellSize.x + m_Spacing.x) * preferredColumns - m_Spacing.x, -1f, 0);
         }
 
         public override void CalculateLayoutInputVertical()
         {
             int n = rectChildren.Count;
-            int rows;
-            if (m_Constraint == Constraint.FixedColumnCount) rows = Mathf.CeilToInt(n / (float)m_ConstraintCount - 0.001f);
-            else if (m_Constraint == Constraint.FixedRowCount) rows = m_ConstraintCount;
-            else rows = Mathf.CeilToInt(n / (float)Mathf.Max(1, Mathf.FloorToInt((rectTransform.rect.size.x - padding.horizontal + m_Spacing.x + 0.001f) / (m_CellSize.x + m_Spacing.x))));
+            int rows = Mathf.CeilToInt(n / (float)Mathf.Max(1, Mathf.FloorToInt((rectTransform.rect.size.x - padding.horizontal + m_Spacing.x + 0.001f) / (m_CellSize.x + m_Spacing.x))));
             float space = padding.vertical + (m_CellSize.y + m_Spacing.y) * rows - m_Spacing.y;
             SetLayoutInputForAxis(space, space, -1f, 1);
         }
@@ -345,14 +296,8 @@ namespace UnityEngine.UI
                 return;
             }
             Vector2 size = rectTransform.rect.size;
-            int countX, countY;
-            if (m_Constraint == Constraint.FixedColumnCount) { countX = m_ConstraintCount; countY = Mathf.CeilToInt(n / (float)countX - 0.001f); }
-            else if (m_Constraint == Constraint.FixedRowCount) { countY = m_ConstraintCount; countX = Mathf.CeilToInt(n / (float)countY - 0.001f); }
-            else
-            {
-                countX = m_CellSize.x + m_Spacing.x <= 0f ? int.MaxValue : Mathf.Max(1, Mathf.FloorToInt((size.x - padding.horizontal + m_Spacing.x + 0.001f) / (m_CellSize.x + m_Spacing.x)));
-                countY = m_CellSize.y + m_Spacing.y <= 0f ? int.MaxValue : Mathf.Max(1, Mathf.FloorToInt((size.y - padding.vertical + m_Spacing.y + 0.001f) / (m_CellSize.y + m_Spacing.y)));
-            }
+            int countX = m_CellSize.x + m_Spacing.x <= 0f ? int.MaxValue : Mathf.Max(1, Mathf.FloorToInt((size.x - padding.horizontal + m_Spacing.x + 0.001f) / (m_CellSize.x + m_Spacing.x)));
+            int countY = m_CellSize.y + m_Spacing.y <= 0f ? int.MaxValue : Mathf.Max(1, Mathf.FloorToInt((size.y - padding.vertical + m_Spacing.y + 0.001f) / (m_CellSize.y + m_Spacing.y)));
             int perMainAxis, actualX, actualY;
             if (m_StartAxis == Axis.Horizontal)
             {

@@ -374,7 +374,7 @@ namespace Game.Tests.DependencyInjection
       Assert.True(ticker.Quit);
       Assert.True(EngineHost.HasQuit);
       ((UpdateManager) container.Resolve(typeof(UpdateManager))).UpdateRemove(ticker.OnUpdate);
-      ((ApplicationEvents) container.Resolve(typeof(ApplicationEvents))).ApplicationQuitHandlerUnregister(ticker.OnQuit);
+      container.ApplicationQuitHandlerUnregister(ticker.OnQuit);
     }
   }
 }

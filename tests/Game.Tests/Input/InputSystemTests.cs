@@ -172,7 +172,7 @@ namespace Game.Tests.Input
                 table.RemovePriority(typeof(TouchBlockMouseFilterImplementation), typeof(Mouse.Event));
                 table.SetPriority(typeof(string), typeof(Mouse.Event), 7);   // no handler of that event there: stale
                 table.Save();
-                table.ReLoad();
+                ((HandlersPriorityManagerExtendedImpl) table).ReLoad();
                 Assert.False(table.IsRegistered(typeof(TouchBlockMouseFilterImplementation), typeof(Mouse.Event)));
                 Assert.Equal(7, table.GetPriority(typeof(string), typeof(Mouse.Event)));
 

@@ -14,7 +14,7 @@ namespace Daltalia.UI.RelativeToCamera.Scaler
         protected virtual void OnEnable()
         {
             Manager.RegisterElement(this);
-            distanceText = gameObject.GetComponent<Text>(true, "Distance/Text", false);
+            distanceText = gameObject.GetComponent<Text>(true, "Distance/Text");
             rectTransform = (RectTransform)transform;
             initialSize = rectTransform.sizeDelta;
         }

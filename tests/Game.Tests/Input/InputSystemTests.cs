@@ -86,6 +86,7 @@ namespace Game.Tests.Input
         [Fact]
         public void EventsOfEveryDeviceReachSubscribersInPriorityOrderAndStopOnceHandled()
         {
+            typeof(RootContext).GetField("container", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);   // a fresh start
             new GameObject("root").AddComponent<RootContext>();   // the program's container, updated each frame by RootContext
             var input = Get<InputSystem>(RootContext.GetContainer());
             var table = Get<HandlersPriorityManagerExtended>(RootContext.GetContainer());

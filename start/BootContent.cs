@@ -1,4 +1,4 @@
-// The content part of the boot scene "Loading_scene" (gaps/05 §8): MainInit, InitActions, InstallMenu with the text,
+// The content part of the boot scene "Loading_scene": MainInit, InitActions, InstallMenu with the text,
 // slider and error panels (with their "try again" and "run old" buttons) that it references, and ExitAppOnBackButton.
 using Talrevan;
 using Talrevan.Init;

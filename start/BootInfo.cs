@@ -1,4 +1,4 @@
-// The audio and achievements part of the boot scene "Loading_scene" (gaps/05 §8): SignInOnStart, SwitchMusic and
+// The audio and achievements part of the boot scene "Loading_scene": SignInOnStart, SwitchMusic and
 // UITapSounds with its source; the clips are blank placeholders for the missing sounds.
 using System.Collections.Generic;
 using Talrevan.Achievements;

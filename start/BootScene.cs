@@ -13,7 +13,7 @@ namespace Start
   {
     public const string Name = "Loading_scene";
 
-    // Each part adds its boot components here (gaps/05 §8); they wake, in order, once Build returns.
+    // Each part adds its boot components here; they wake, in order, once Build returns.
     public static void Build()
     {
       BuildData();

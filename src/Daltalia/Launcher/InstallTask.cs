@@ -17,12 +17,12 @@ namespace Daltalia.Launcher
 
 		protected virtual void OnProgress(float val )
 		{
-			OnProgressEvent(val);
+			OnProgressEvent?.Invoke(val);
 		}
 		
 		protected virtual void OnComplete(bool val)
 		{
-			OnCompleteEvent(val);
+			OnCompleteEvent?.Invoke(val);
 		}
 	}
 

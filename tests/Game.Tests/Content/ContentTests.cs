@@ -20,7 +20,7 @@ using Server = ContentServer.Server;
 
 namespace Game.Tests.Content
 {
-    // The content jobs of issue 7, against the content server stand-in started in-process on a free loopback port.
+    // The content jobs, against the content server stand-in started in-process on a free loopback port.
     public class ContentTests : IDisposable
     {
         readonly string work = Path.Combine(Path.GetTempPath(), "content-tests-" + Guid.NewGuid().ToString("N"));
@@ -198,6 +198,15 @@ namespace Game.Tests.Content
                 Assert.True(RunUntil(() => !installer.UpdateProgress(out progress) && failed));
                 Assert.False(installer.IsInstalling(server.Url + "/missing" + i + "/android/data.bin"));
             }
+        }
+
+        [Fact]
+        public void ADownloadThatNobodyListensToAnyMoreStillFinishes()
+        {
+            // Its progress and its end can come after the queue has let it go.
+            string file = Path.Combine(work, "late", "data.bin");
+            new Daltalia.Launcher.DowloadTask(server.Url + "/1.0.0/menu/android/data.bin", file).Start();
+            Assert.True(RunUntil(() => File.Exists(file)));
         }
 
         static GameObject Child(GameObject parent, string name)

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Game.Tests.Info
 {
-    // Issue 9: the info scene's shooting demo, built as its scene would hold it; animation events are sent as the
+    // The info scene's shooting demo, built as its scene would hold it; animation events are sent as the
     // weapon's clips would send them, through StateMachineEventsHelper.
     public class InfoModeTests : IDisposable
     {

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Game.Tests.Info
 {
-    // Issue 9: sounds and music, achievements and leaderboards through the sign-in stand-in, multiplayer, sharing.
+    // Sounds and music, achievements and leaderboards through the sign-in stand-in, multiplayer, sharing.
     public class InfoTests : IDisposable
     {
         public InfoTests()

@@ -8,21 +8,6 @@ using UnityEngine;
 
 namespace Game.Tests.UScript
 {
-    // Hosts a graph that src gives no component, the way the generated components host theirs.
-    public class GraphHost : MonoBehaviour
-    {
-        public uScriptLogic Graph;
-
-        dynamic G { get { return Graph; } }
-
-        void Awake() { useGUILayout = false; G.Awake(); Graph.SetParent(gameObject); }
-        void Start() { G.Start(); }
-        void OnEnable() { G.OnEnable(); }
-        void OnDisable() { G.OnDisable(); }
-        void Update() { G.Update(); }
-        void OnDestroy() { G.OnDestroy(); }
-    }
-
     public class ContainerFrames : MonoBehaviour
     {
         public UnityContainer Container;
@@ -80,14 +65,19 @@ namespace Game.Tests.UScript
             return go.AddComponent<T>();
         }
 
-        // The object is set up (configure) before it wakes, as a scene's objects are.
         protected static T Host<T>(string name, Action<T> configure) where T : Component
         {
-            var go = new GameObject(name);
+            return Host(new GameObject(name), configure);
+        }
+
+        // The component is set up (configure) before it wakes, as a scene's objects are.
+        protected static T Host<T>(GameObject go, Action<T> configure) where T : Component
+        {
+            var active = go.activeSelf;
             go.SetActive(false);
             var component = go.AddComponent<T>();
             configure(component);
-            go.SetActive(true);
+            go.SetActive(active);
             return component;
         }
 
@@ -96,16 +86,6 @@ namespace Game.Tests.UScript
         {
             Resolve<ActionsManager>().FindAction(node, "OnToucheEvent")
                 .Invoke(new Daltalia.Input.Touches.Touch(finger, position, Vector2.zero, 0f, 1, phase));
-        }
-
-        protected static GraphHost HostGraph(GameObject go, uScriptLogic graph)
-        {
-            var active = go.activeSelf;
-            go.SetActive(false);
-            var host = go.AddComponent<GraphHost>();
-            host.Graph = graph;
-            go.SetActive(active);
-            return host;
         }
     }
 }

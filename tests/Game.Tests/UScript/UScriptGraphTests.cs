@@ -53,14 +53,16 @@ namespace Game.Tests.UScript
             var orbit = MakeCamera<OrbitViewCamera>("OrbitViewCamera", new Vector3(0, 0, -10));
             var fly = MakeCamera<FlyCamera>("FlyCamera", Vector3.zero);
             var orbitView = Host<uScriptGraph_OrbitView_Component>("OrbitView", c => c.TargetPosition = new Vector3(1, 2, 3));
+            var orbitTouch = Make<uScript_OrbitViewTouch_Component>("OrbitViewTouch");
             EngineHost.RunFrames(3);
+            Assert.NotNull(orbitTouch.GetComponent<uScript_HandleFreeTouch>());
             Assert.NotNull(Fsm.GetActiveState<ApplicationFSM.OrbitView>());
             Assert.Same(orbit, Cameras.ActiveCamera);
             Assert.Equal(new Vector3(1, 2, 3), orbit.Target);
             Assert.Same(orbitView.ExposedVariables, uScriptGraph_OrbitView.Instance);
 
             var teleport = Make<Button>("Teleport");
-            HostGraph(teleport.gameObject, new uScriptGraph_Teleport { Position = new Vector3(5, 1, 5), Rotation = new Vector3(0, 90, 0) });
+            Host<uScriptGraph_Teleport_Component>(teleport.gameObject, c => { c.Position = new Vector3(5, 1, 5); c.Rotation = new Vector3(0, 90, 0); });
             var mainPanel = Make<RectTransform>("MainPanel").gameObject;
             mainPanel.SetActive(false);
             var mapPanel = Make<RectTransform>("MapPanel").gameObject;
@@ -68,7 +70,7 @@ namespace Game.Tests.UScript
             viewPoint.position = new Vector3(-3, 2, 7);
             viewPoint.rotation = Quaternion.Euler(0, 45, 0);
             var toObject = Make<Button>("TeleportToObject");
-            HostGraph(toObject.gameObject, new uScriptGraph_TeleportToObject { ViewPoint = viewPoint.gameObject, MainPanel = mainPanel });
+            Host<uScriptGraph_TeleportToObject_Component>(toObject.gameObject, c => { c.ViewPoint = viewPoint.gameObject; c.MainPanel = mainPanel; });
             EngineHost.RunFrames(3);
 
             teleport.onClick.Invoke();
@@ -105,9 +107,9 @@ namespace Game.Tests.UScript
             var info = Make<Button>("ButtonInfoExt");
             var shot = Make<Button>("ButtonScreenShot");
             var pin = Make<Toggle>("ButtonItemPinPanel");
-            HostGraph(new GameObject("ControlPanel"), new uScriptGraph_ControlPanel
+            Host<uScriptGraph_ControlPanel_Component>("ControlPanel", c =>
             {
-                ButtonInfoExt = info.gameObject, ButtonScreenShot = shot.gameObject, ButtonItemPinPanel = pin.gameObject
+                c.ButtonInfoExt = info.gameObject; c.ButtonScreenShot = shot.gameObject; c.ButtonItemPinPanel = pin.gameObject;
             });
             EngineHost.RunFrames(2);
             info.onClick.Invoke();
@@ -167,12 +169,12 @@ namespace Game.Tests.UScript
             Substate("Night").Active = true;
             Make<uScript_MasterComponent>("_uScript");
             Toggle stage2016 = Make<Toggle>("Stage2016"), stage2018 = Make<Toggle>("Stage2018"), day = Make<Toggle>("Day"), night = Make<Toggle>("Night");
-            HostGraph(new GameObject("Switcher"), new uScriptGraph_ContentStatesSwitcher
+            Host<uScriptGraph_ContentStatesSwitcher_Component>("Switcher", c =>
             {
-                Stage2016 = stage2016.gameObject, Stage2018 = stage2018.gameObject, DayToggle = day.gameObject, NightToggle = night.gameObject
+                c.Stage2016 = stage2016.gameObject; c.Stage2018 = stage2018.gameObject; c.DayToggle = day.gameObject; c.NightToggle = night.gameObject;
             });
             Toggle stage = Make<Toggle>("Stage"), time = Make<Toggle>("Time");
-            HostGraph(new GameObject("States"), new uScriptGraph_ContentStates { StageToggle = stage.gameObject, TimeToggle = time.gameObject });
+            Host<uScriptGraph_ContentStates_Component>("States", c => { c.StageToggle = stage.gameObject; c.TimeToggle = time.gameObject; });
             EngineHost.RunFrames(3);
             Assert.Equal(new[] { true, false, false, true, true, false }, new[] { stage2016, stage2018, day, night, stage, time }.Select(t => t.isOn));
 
@@ -199,7 +201,7 @@ namespace Game.Tests.UScript
             var joystick = Make<RectTransform>("VirtualJoystick").gameObject;
             var forward = Make<TouchButton>("ButtonUp");
             var back = Make<TouchButton>("ButtonDown");
-            HostGraph(Make<RectTransform>("Joystick", joystick.transform).gameObject, new uScript_VirtualJoystick { ButtonUp = forward.gameObject, ButtonDown = back.gameObject });
+            Host<uScript_VirtualJoystick_Component>(Make<RectTransform>("Joystick", joystick.transform).gameObject, c => { c.ButtonUp = forward.gameObject; c.ButtonDown = back.gameObject; });
             EngineHost.RunFrames(2);
 
             Fsm.Transit<ApplicationFSM.Navigation.Fly>(fly);

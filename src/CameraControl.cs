@@ -33,7 +33,7 @@ public class CameraControl : MonoBehaviour
 
             var wheelDelta = Input.GetAxis("Mouse ScrollWheel");
             var sign = wheelDelta / Mathf.Abs(wheelDelta);
-            if (wheel != wheelDelta)
+            if (wheelDelta != 0f)
             {
                 distance -= wheelDelta * wheelSpeed;
                 wheel = wheelDelta;

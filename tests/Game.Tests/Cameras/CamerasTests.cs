@@ -331,7 +331,7 @@ namespace Game.Tests.Cameras
             InputHost.SetAxis("Mouse ScrollWheel", 0.5f);
             EngineHost.RunFrames(2);
             Assert.Equal(10f, control.transform.eulerAngles.y, 2);
-            Assert.Equal(1.5f, Vector3.Distance(target.position, control.transform.position), 3);
+            Assert.Equal(1f, Vector3.Distance(target.position, control.transform.position), 3);
             Assert.True(Vector3.Angle(control.transform.forward, target.position - control.transform.position) < 0.5f);
         }
     }

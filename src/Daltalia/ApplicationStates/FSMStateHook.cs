@@ -21,6 +21,15 @@ namespace Daltalia.ApplicationStates
             applicationFSM.OnStateDeactivated += AppStateDeactivatedImpl;
         }
 
+        void OnDestroy()
+        {
+            if (applicationFSM != null)
+            {
+                applicationFSM.OnStateActivated -= AppStateActivatedImpl;
+                applicationFSM.OnStateDeactivated -= AppStateDeactivatedImpl;
+            }
+        }
+
         void AppStateActivatedImpl(State state)
         {
             var typedState = state as T;

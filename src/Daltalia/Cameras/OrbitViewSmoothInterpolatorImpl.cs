@@ -15,7 +15,7 @@ namespace Daltalia.Cameras
 
 			var rd = (controller.RealPosition - Target).magnitude;
 			var ld = (controller.LogicalPosition - Target).magnitude;
-			position = Target + interpolatedRotation * Vector3.back * Mathf.Lerp(rd, ld, 1f - settings.PositionSmooth);
+			position = Target + interpolatedRotation * Vector3.back * Mathf.Lerp(rd, ld, TimeMultiplier * (1f - settings.PositionSmooth));
 			return interpolatedRotation;
 		}
 	}

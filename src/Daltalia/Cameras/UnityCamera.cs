@@ -122,8 +122,7 @@ namespace Daltalia.Cameras
 			if (cam != null)
 			{
 				eventsProxy = cam.gameObject.AddComponent<CameraEventsProxy>();
-				eventsProxy.hideFlags = HideFlags.DontSave;
-				eventsProxy.hideFlags = HideFlags.NotEditable;
+				eventsProxy.hideFlags = HideFlags.DontSave | HideFlags.NotEditable;
 				eventsProxy.OnPreCullEvent += OnPreCullHandler;
 				eventsProxy.OnPreRenderEvent += OnPreRenderHandler;
 				eventsProxy.OnPostRenderEvent += OnPostRenderHandler;

@@ -41,7 +41,7 @@ namespace Daltalia.DependencyInjection
     {
       if (name != this.tag)
         return null;
-      return this.objectType.IsAssignableFrom(type)
+      return this.objectType.IsAssignableFrom(type) && type.IsInstanceOfType(this.obj)
                ? obj
                : null;
     }

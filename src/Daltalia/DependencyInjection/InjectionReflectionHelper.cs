@@ -169,8 +169,7 @@ namespace Daltalia.DependencyInjection
                     var atrs = ctor.GetCustomAttributes(typeof(InjectConstructor), true);
                     if (atrs.Length == 0)
                     {
-                        ctorInfo = ctor;
-                        break;
+                        continue;
                     }
                     if (ctorInfo != null)
                     {

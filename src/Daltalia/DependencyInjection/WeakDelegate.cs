@@ -24,7 +24,7 @@ namespace Daltalia.DependencyInjection
         if (weakDelegateRecord == null)
           continue;
 
-        if (!weakDelegateRecord.Target.IsAlive)
+        if (!weakDelegateRecord.Method.IsStatic && !weakDelegateRecord.Target.IsAlive)
           continue;
 
         if (weakDelegateRecord.Target.Target == del.Target && weakDelegateRecord.Method == del.Method)
@@ -46,7 +46,7 @@ namespace Daltalia.DependencyInjection
           continue;
         }
 
-        if (!weakDelegateRecord.Target.IsAlive)
+        if (!weakDelegateRecord.Method.IsStatic && !weakDelegateRecord.Target.IsAlive)
         {
           UnityEngine.Debug.LogWarning(string.Format("Object of type {0}(method '{1}') don't removed from delegate",
             weakDelegateRecord.TargetType, weakDelegateRecord.Method.Name));
@@ -74,7 +74,7 @@ namespace Daltalia.DependencyInjection
       public WeakDelegateRecord(Delegate action)
       {
         this.Target = new WeakReference(action.Target);
-        this.TargetType = action.Target.GetType();
+        this.TargetType = action.Target != null ? action.Target.GetType() : action.Method.DeclaringType;
         this.Method = action.Method;
       }
     }

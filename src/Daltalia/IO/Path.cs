@@ -76,7 +76,8 @@ namespace Daltalia.IO
 
         public static string GetDirectoryName(string path)
         {            
-            return RevertConvertPath(System.IO.Path.GetDirectoryName(ConvertPath(path)));
+            string directory = System.IO.Path.GetDirectoryName(ConvertPath(path));
+            return directory == null ? null : RevertConvertPath(directory);
         }
 
         public static string GetExtension(string path)

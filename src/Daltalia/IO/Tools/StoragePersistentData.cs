@@ -55,7 +55,7 @@ namespace Daltalia.IO.Tools
 
 		private void Awake()
 		{
-			if (instance != null)
+			if (instance != null && instance != this)
 			{
 				instance.hideFlags = HideFlags.None;
 				return;

@@ -209,6 +209,11 @@ namespace Daltalia.InfoMarkers
 
         void OnDestroy()
         {
+            if (infoMarker != null)
+            {
+                infoMarker.OnPositionChanged -= OnInfoMarkerPositionChanged;
+            }
+
             // The label was reparented onto the canvas, so destroying this object would not remove
             // it; it is destroyed explicitly here.
             if (uiGameObjectRectTransform != null)

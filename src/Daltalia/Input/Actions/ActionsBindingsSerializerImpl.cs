@@ -36,7 +36,8 @@ namespace Daltalia.Input.Actions
             foreach (string groupName in GetGroupNames<T>())
             {
                 List<T> bindings = Load<T>(groupName);
-                result.AddRange(bindings);
+                if (bindings != null)
+                    result.AddRange(bindings);
             }
 
             return result;

@@ -66,7 +66,25 @@ namespace Daltalia.Input
 			public void Unsubscribe(EventTarget target, string axisName)
 			{
 				subscribedAxis.Unsubscribe(target, axisName);
-				handlersSendMode.Remove(target);
+				if (!IsSubscribedToAnyAxis(target))
+				{
+					handlersSendMode.Remove(target);
+				}
+			}
+
+			private bool IsSubscribedToAnyAxis(EventTarget target)
+			{
+				foreach (var axis in subscribedAxis)
+				{
+					foreach (var subscriber in axis.Value)
+					{
+						if (subscriber == target)
+						{
+							return true;
+						}
+					}
+				}
+				return false;
 			}
 
 			public void Unsubscribe(EventTarget target)

@@ -49,7 +49,9 @@ namespace Daltalia.Input
                     orderedID = orderedFingerIDs[touch.m_ID];
                 else
                 {
-                    orderedID = orderedFingerIDs.Values.Count;
+                    orderedID = 0;
+                    while (orderedFingerIDs.ContainsValue(orderedID))
+                        orderedID++;
                     orderedFingerIDs.Add(touch.m_ID, orderedID);
                 }
 
@@ -85,7 +87,12 @@ namespace Daltalia.Input
                 var key = pair.Key;
 
                 if (!newTouches.ContainsKey(key))
+                {
                     currentTouches.Add(new Touches.Touch(key, new Vector2(touch.m_x, touch.m_y), Vector2.zero, 0, 0, Touches.Phase.Ended));
+                    int mappedID;
+                    if (orderedFingerIDs.TryGetValue(touch.m_ID, out mappedID) && mappedID == key)
+                        orderedFingerIDs.Remove(touch.m_ID);
+                }
             }
 
             prevTouches.Clear();

@@ -51,7 +51,7 @@ namespace Daltalia.Input
             if (ev.Touch.Phase == Touches.Phase.Began)
             {
                 touches.Add(ev.Touch.FingerId);
-            } else if (ev.Touch.Phase == Touches.Phase.Ended)
+            } else if (ev.Touch.Phase == Touches.Phase.Ended || ev.Touch.Phase == Touches.Phase.Canceled)
             {
                 touches.Remove(ev.Touch.FingerId);
             }

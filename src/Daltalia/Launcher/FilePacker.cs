@@ -72,24 +72,42 @@ namespace Daltalia.Launcher
 
             // FileMode.Open requires srcFile to already exist.
             FileStream stream = new FileStream(srcFile, FileMode.Open);
-            IO.FileSystemDecoder decoder = new IO.FileSystemDecoder(stream);
-            decoder.ExtractAll(destFolder);
-            stream.Close();
+            try
+            {
+                IO.FileSystemDecoder decoder = new IO.FileSystemDecoder(stream);
+                decoder.ExtractAll(destFolder);
+            }
+            finally
+            {
+                stream.Close();
+            }
         }
 
         public static void PackFiles(string[] srcFiles, string destFile)
         {
             DateTime time = DateTime.Now;
             FileStream stream = new FileStream(destFile, FileMode.Create);
-            IO.FileSystemEncoder encoder = new IO.FileSystemEncoder(stream);
-            foreach (string file in srcFiles)
+            try
             {
-                FileStream fileStream = File.OpenRead(file);
-                // Only the file name is stored with each entry, not its folder path.
-                encoder.AddFile(IO.Path.GetFileName(file), fileStream);
-                fileStream.Close();
+                IO.FileSystemEncoder encoder = new IO.FileSystemEncoder(stream);
+                foreach (string file in srcFiles)
+                {
+                    FileStream fileStream = File.OpenRead(file);
+                    try
+                    {
+                        // Only the file name is stored with each entry, not its folder path.
+                        encoder.AddFile(IO.Path.GetFileName(file), fileStream);
+                    }
+                    finally
+                    {
+                        fileStream.Close();
+                    }
+                }
             }
-            stream.Close();
+            finally
+            {
+                stream.Close();
+            }
             // Logs the elapsed seconds of the whole packing run.
             UnityEngine.Debug.Log(string.Format("Pack OK time={0}", DateTime.Now.Subtract(time).TotalSeconds));
         }

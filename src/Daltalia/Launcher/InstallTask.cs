@@ -52,6 +52,8 @@ namespace Daltalia.Launcher
 				loader.file = tempFile;
 			}
 			
+			tempFile = loader.file;
+
 			loader.Complete += OnComplete;
 			loader.Error += (WWWLoader obj) => {OnComplete(false);};
 			loader.Progress += OnProgress;
@@ -82,8 +84,9 @@ namespace Daltalia.Launcher
                 RenameFile();
                 bSuccess = true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                UnityEngine.Debug.LogError(ex.Message);
                 bSuccess = false;
             }
 

@@ -69,6 +69,11 @@ namespace Daltalia.Launcher
 			catch
 			{
 				UnityEngine.Debug.Log(StackTraceUtility.ExtractStackTrace());
+				isError = true;
+				if(Error!=null)
+				{
+					Error(this);
+				}
 			}
 		}
 
@@ -138,6 +143,10 @@ namespace Daltalia.Launcher
 		private bool CheckFileSize()
 		{
 			string length = client.ResponseHeaders.Get("Content-Length");
+			if (string.IsNullOrEmpty(length))
+			{
+				return true;
+			}
 			int size = Convert.ToInt32(length);
 
 			FileInfo info = new FileInfo(file);

@@ -82,6 +82,8 @@ public static class ReflectionHelpers
 
 		foreach( PropertyInfo propInfo in type.GetProperties( bindingFlags ))
 		{
+			if( !propInfo.CanRead || !propInfo.CanWrite || propInfo.GetIndexParameters().Length > 0 )
+				continue;
 			object propValue = propInfo.GetValue( src, null );
 			propInfo.SetValue( dst, propValue, null );
 		}

@@ -40,6 +40,7 @@ namespace Daltalia.Screenshot
 
             // Creating sound player
             localGameObject = new GameObject("AudioNotification");
+            localGameObject.transform.SetParent(screenshotRoot.transform, false);
             audioSource = localGameObject.AddComponent<AudioSource>();
             audioSource.clip = settings.AfterTaken;
             audioSource.Play();

@@ -93,9 +93,10 @@ namespace Daltalia.UI
 			{
 				PendingLayoutManager.AddRequest(() => 
 					{
-						scrollBar.gameObject.SetActive(isActive);
+						UpdateScrollbarActivity(scrollBar, isActive, axis, false);
 						UpdateTargetDemensions(false);
 					});
+				return true;
 			}
 			else
 				scrollBar.gameObject.SetActive(isActive);

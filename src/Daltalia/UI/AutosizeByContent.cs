@@ -32,13 +32,21 @@ namespace Daltalia.UI
             Vector3 vectorMin = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
             Vector3 vectorMax = new Vector3(float.MinValue, float.MinValue, float.MinValue);
             Matrix4x4 matrix = content.worldToLocalMatrix;
-            content.GetWorldCorners(corners);
-            for (int j = 0; j < 4; j++)
+            bool found = false;
+            for (int i = 0; i < content.childCount; i++)
             {
-                Vector3 v = matrix.MultiplyPoint3x4(corners[j]);
-                vectorMin = Vector3.Min(v, vectorMin);
-                vectorMax = Vector3.Max(v, vectorMax);
+                RectTransform child = content.GetChild(i) as RectTransform;
+                if (child == null) continue;
+                found = true;
+                child.GetWorldCorners(corners);
+                for (int j = 0; j < 4; j++)
+                {
+                    Vector3 v = matrix.MultiplyPoint3x4(corners[j]);
+                    vectorMin = Vector3.Min(v, vectorMin);
+                    vectorMax = Vector3.Max(v, vectorMax);
+                }
             }
+            if (!found) return new Bounds();
             Bounds dimensionsIcon = new Bounds(vectorMin, Vector3.zero);
             dimensionsIcon.Encapsulate(vectorMax);
             return dimensionsIcon;

@@ -192,6 +192,10 @@ namespace Daltalia.UI
                     }
                 }
             }
+            else
+            {
+                draggingTarget = null;
+            }
 
             RectTransform t = dragObjectPreview.GetComponent<RectTransform>();
             Vector3 worldpos;

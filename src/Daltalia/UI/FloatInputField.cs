@@ -101,7 +101,7 @@ namespace Daltalia.UI
                 return false;
             }
 
-            return float.TryParse(InputField.textComponent.text, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
+            return float.TryParse(InputField.text, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
         }
     }
 }

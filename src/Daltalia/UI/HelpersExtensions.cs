@@ -106,10 +106,10 @@ namespace Daltalia.UI
         public static T GetComponent<T>(this GameObject go, bool allowInactive, string localTransformPath, bool allowErrorMessages = false) where T : Component
         {
             if(string.IsNullOrEmpty(localTransformPath))
-                return GetComponent<T>(go, true);
+                return GetComponent<T>(go, allowInactive);
 
-            Transform t = go.transform.Find(localTransformPath, true);
-            T component = t == null ? null : GetComponent<T>(t.gameObject, true);
+            Transform t = go.transform.Find(localTransformPath, allowInactive);
+            T component = t == null ? null : GetComponent<T>(t.gameObject, allowInactive);
 
             if(allowErrorMessages && component == null)
                 Debug.LogError(string.Format("Can't find component [{0}] insade object [{1}] at localPath [{2}]", typeof(T), go.GetPathInScene(), localTransformPath));

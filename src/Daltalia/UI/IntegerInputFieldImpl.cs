@@ -119,7 +119,7 @@ namespace Daltalia.UI
             if (InputField != null)
             {
                 string text = value.ToString(formatString, CultureInfo.InvariantCulture);
-                InputField.textComponent.text = text;
+                InputField.text = text;
             }
         }
         protected override bool ValidateInput()
@@ -137,7 +137,7 @@ namespace Daltalia.UI
                 return false;
             }
 
-            return int.TryParse(InputField.textComponent.text, out val);
+            return int.TryParse(InputField.text, out val);
         }
         protected override void OnEnable()
         {

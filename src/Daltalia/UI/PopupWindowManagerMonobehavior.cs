@@ -109,6 +109,11 @@ namespace Daltalia.UI
 		{
 			yield return null;
 
+			if (openedPopupWindows.ContainsKey(popupWindow))
+			{
+				yield break;
+			}
+
 			foreach (var popUp in openedPopupWindows.Keys.ToArray())
 			{
 				if (IsHasParent(popUp, parent))

@@ -70,14 +70,16 @@ namespace Daltalia.UI.RelativeToCamera.Fader
                 foreach(StoredData data in iconGraphics)
                 {
                     Color c = data.startColor;
-                    data.graphics.color = c * externalAlpha;
+                    c.a *= externalAlpha;
+                    data.graphics.color = c;
                     data.graphics.enabled = c.a > 0;
                 }
 
                 foreach (StoredData data in textGraphics)
                 {
                     Color c = data.startColor;
-                    data.graphics.color = c * externalAlpha;
+                    c.a *= externalAlpha;
+                    data.graphics.color = c;
                     data.graphics.enabled = c.a > 0;
                 }
                 return;

@@ -120,7 +120,7 @@ namespace Daltalia.UI
 				return false;
 			}
 
-			bool result = OnSetItemName != null && OnSetItemName(item, newName);
+			bool result = SetItemName(item, newName);
 
 			renamingItem = null;
 

@@ -10,8 +10,9 @@ namespace Daltalia.UI
 		{
 			get	{ return selection; }
 			set {
+				var items = new List<TItem>(value);
 				selection.Clear();
-				selection.AddRange(value);
+				selection.AddRange(items);
 			}
 		}
 	}

@@ -310,7 +310,7 @@ namespace Daltalia.UI
 
 				var margin = padding.left + (hasChildNode ? childsIdent : 0.0f);
 
-				var rect_sizeDeltaX = rectTransform.rect.size.x - margin - padding.horizontal;
+				var rect_sizeDeltaX = rectTransform.rect.size.x - margin - padding.right;
 
 				// Convert center stack to left stacked
 				SetChildAlongAxisCustom(rect, 0, margin, rect_sizeDeltaX);

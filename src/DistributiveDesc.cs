@@ -38,8 +38,16 @@ public class DistributiveDesc
             return null;
 
         var stream = Daltalia.IO.File.FileStream(path, FileMode.Open, FileAccess.Read);
-        var obj = XmlSerializer.Deserialize(XmlReader.Create(stream, ReaderSettings));
-        stream.Close();
+        object obj;
+        try
+        {
+            using (var reader = XmlReader.Create(stream, ReaderSettings))
+                obj = XmlSerializer.Deserialize(reader);
+        }
+        finally
+        {
+            stream.Close();
+        }
 
         return obj as DistributiveDesc;
     }

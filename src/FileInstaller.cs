@@ -239,11 +239,6 @@ public class FileInstaller
         if (this.ErrorFlag)
         {
             Debug.LogWarning("uScriptAct_InstallFiles Error!");
-
-            if (Error != null)
-            {
-                Error(this, null);
-            }
         }
     }
 

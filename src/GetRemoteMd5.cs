@@ -12,7 +12,7 @@ public class GetRemoteMd5 {
 
 	public bool error = false;
 
-	bool complete = false;
+	volatile bool complete = false;
 	string url = string.Empty;
 
 	int size = 0;
@@ -81,9 +81,10 @@ public class GetRemoteMd5 {
 
 	private void FinishWebRequest(IAsyncResult result)
 	{
+		HttpWebResponse response = null;
 		try {
 			HttpWebRequest request = (HttpWebRequest)result.AsyncState;
-			HttpWebResponse response = request.EndGetResponse(result) as HttpWebResponse;
+			response = request.EndGetResponse(result) as HttpWebResponse;
 			error = true;
 
 			long length = response.ContentLength;
@@ -100,15 +101,20 @@ public class GetRemoteMd5 {
 			Debug.LogWarning(ex.Message);
 			error = true;
 		}
+		finally
+		{
+			if (response != null)
+				response.Close();
+		}
 		complete = true;
 	}
 
 	public static bool IsURLValid(string url)
 	{
-        System.Net.WebRequest request = System.Net.WebRequest.Create(url);
-		request.Timeout = 1000;
         try
 		{
+            System.Net.WebRequest request = System.Net.WebRequest.Create(url);
+			request.Timeout = 1000;
             System.Net.WebResponse response = request.GetResponse();
 			response.Close();
         }

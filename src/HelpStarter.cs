@@ -120,7 +120,7 @@ public class HelpStarter : MonoBehaviourInject
     void SaveSettings(string helpName)
     {
         Daltalia.HelpSettings settings = userSettingsManager.GetSettings<Daltalia.HelpSettings>();
-        var helpsStarted = settings.helpScreensStarted.ToList();
+        var helpsStarted = (settings.helpScreensStarted ?? new string[0]).ToList();
         helpsStarted.Add(helpName);
         settings.helpScreensStarted = helpsStarted.ToArray();
         // Save runs on every new record, after the name is appended to the array.

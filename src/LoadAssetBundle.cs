@@ -92,6 +92,16 @@ public class LoadAssetBundle
 		}
 		if (download.isDone)
 		{
+			if (!string.IsNullOrEmpty(download.error))
+			{
+				download.Dispose();
+				download = null;
+				if (Error != null)
+				{
+					Error(this, new EventArgs());
+				}
+				return false;
+			}
 			Debug.LogWarning("I have downloaded " + download.assetBundle);
             assetBundle = download.assetBundle;
             bundle = assetBundle;
@@ -102,6 +112,7 @@ public class LoadAssetBundle
 			}
 			// download is cleared before Complete is raised, so later polls return false. Complete
 			// is invoked directly, so it must have a subscriber by this point.
+			download.Dispose();
 			download = null;
 			Complete(this, assetBundle);
 			return false;

@@ -417,7 +417,7 @@ public class OrbitViewMovementController : MonoBehaviourInject, Mouse.EventTarge
                     Debug.LogError(string.Format("Can't get extended dpi information, using default. {0}", ex.Message));
                 }
             }
-            return new Vector2(Screen.dpi, Screen.dpi);
+            return screenDPI;
         }
     }
 

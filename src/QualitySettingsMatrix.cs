@@ -44,11 +44,11 @@ public class QualitySettingsMatrix : MonoBehaviour {
 	/// <summary>
 	/// Picks the first RAM row whose ram is at or above the input, then that row's first video
 	/// entry whose vram is at or above the input. With ascending rows 512, 1024 and 2048, a RAM of
-	/// 800 picks the 1024 row. If no row qualifies, indexing [0] throws.
+	/// 800 picks the 1024 row. If no row or entry qualifies, the largest one is used.
 	/// </summary>
 	QualityPreset GetQuality(QualityItem[] matrix, int ram, int vram) {
-		var ramItem = matrix.Where(i => ram <= i.ram).ToArray()[0];
-		var videoItem = ramItem.video.Where(i => vram <= i.vram).ToArray()[0];
+		var ramItem = matrix.Where(i => ram <= i.ram).FirstOrDefault() ?? matrix.OrderBy(i => i.ram).Last();
+		var videoItem = ramItem.video.Where(i => vram <= i.vram).FirstOrDefault() ?? ramItem.video.OrderBy(i => i.vram).Last();
 		return videoItem.preset;
 	}
 

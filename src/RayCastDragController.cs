@@ -19,6 +19,7 @@ public class RayCastDragController : MonoBehaviourInject, Daltalia.Input.Mouse.E
 
     DraggedDetail currentDetail;
     Vector3 oldPos=Vector3.zero;
+    bool hasOldPos;
     Camera mainCam;
     public OrbitViewCamera OrbitView;
 
@@ -76,14 +77,14 @@ public class RayCastDragController : MonoBehaviourInject, Daltalia.Input.Mouse.E
             float positionZ = Vector3.Distance(OrbitView.Target, OrbitView.Position);
             var point = new Vector3(ev.Position.x, ev.Position.y, positionZ);
             Vector3 newPos = mainCam.ScreenToWorldPoint(point);
-            // A zero vector means there is no previous point yet, so the first event of a drag
-            // gives a zero delta.
-            if(oldPos==Vector3.zero)
+            // Without a previous point yet, the first event of a drag gives a zero delta.
+            if(!hasOldPos)
                   oldPos = newPos;
             var deltaPos = newPos - oldPos;
             currentDetail.DragAction(deltaPos);
             ev.MarkHandled();
             oldPos = newPos;
+            hasOldPos = true;
         }
     }
 
@@ -111,6 +112,7 @@ public class RayCastDragController : MonoBehaviourInject, Daltalia.Input.Mouse.E
                 ShaderChange.Instance.ReturnOldMaterial();
                 currentDetail=null;
                 oldPos = Vector3.zero;
+                hasOldPos = false;
             }
         }
     }

@@ -98,6 +98,8 @@ public class ShaderChange : MonoBehaviour {
 
     public void SetMotionMaterial(Renderer rend)
     {
+        if (rend != Renderer)
+            OldMaterial = rend.materials;
         Renderer = rend;
         Renderer.materials = MotionMaterial;
     }

@@ -112,13 +112,14 @@ namespace Talrevan.Achievements
         {
             // Asks Android's GoogleApiAvailability, through JNI, about the current Unity activity;
             // a result of 0 is ConnectionResult.SUCCESS, meaning Play Services can be used.
-            AndroidJavaClass googleApi = new AndroidJavaClass("com.google.android.gms.common.GoogleApiAvailability");
-            AndroidJavaObject instance = googleApi.CallStatic<AndroidJavaObject>("getInstance");
-
-            AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-            int result = instance.Call<int>("isGooglePlayServicesAvailable", currentActivity);
-            return result == 0;
+            using (AndroidJavaClass googleApi = new AndroidJavaClass("com.google.android.gms.common.GoogleApiAvailability"))
+            using (AndroidJavaObject instance = googleApi.CallStatic<AndroidJavaObject>("getInstance"))
+            using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            using (AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+            {
+                int result = instance.Call<int>("isGooglePlayServicesAvailable", currentActivity);
+                return result == 0;
+            }
         }
 
 

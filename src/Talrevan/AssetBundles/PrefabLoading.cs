@@ -29,6 +29,7 @@ namespace Talrevan.AssetBundles
                 if(www.error != null)
                 {
                     Debug.LogError(www.error);
+                    yield break;
                 }
                 else
                 {

@@ -29,6 +29,7 @@ namespace Talrevan.AssetBundles
                 if(www.error != null)
                 {
                     Debug.LogError(www.error);
+                    yield break;
                 }
                 else
                 {
@@ -49,6 +50,7 @@ namespace Talrevan.AssetBundles
 
                 GameObject wpPrefab = request.asset as GameObject;
                 Instantiate(wpPrefab);
+                bundle.Unload(false);
             }
         }
     }

@@ -29,6 +29,7 @@ namespace Talrevan.Audio
 			InitSource();
 			Source.clip = Clip;
 			Source.volume = audioSettings.musicVolume;
+			Source.Play();
 
 			DontDestroyOnLoad(gameObject);
 		}

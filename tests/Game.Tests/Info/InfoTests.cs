@@ -89,6 +89,13 @@ namespace Game.Tests.Info
             Assert.Equal(new[] { false, false, true }, toggle.states.Select(s => s.gameObject.activeSelf));
             var settings = Resolve<GameAudioSettings>();
             Assert.Equal(0f, settings.audioVolume + settings.musicVolume);
+
+            // A player placed in a scene with that scene's own clip starts it.
+            Restart(false);
+            var placed = Inactive<MusicPlayer>(p => p.Clip = Clip("Theme"));
+            new GameObject("Scene").AddComponent<SwitchMusic>().NewClip = Clip("Theme");
+            EngineHost.RunFrames(2);
+            Assert.True(placed.GetComponent<AudioSource>().isPlaying);
         }
 
         [Fact]

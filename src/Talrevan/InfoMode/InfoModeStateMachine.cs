@@ -26,6 +26,7 @@ namespace Talrevan.InfoMode
 
 		private bool isActing { get { return _isacting; } set { _isacting = value; } }
 		private bool _isacting;
+		private Coroutine singleShotRoutine;
 
 		public bool UsePrepareSingleShotAnimations;
 		public bool UsePartialShootAnimations;
@@ -210,7 +211,7 @@ namespace Talrevan.InfoMode
       }
 
 			if (shootingType == ShootingType.single) {
-				StartCoroutine(SingleShot());
+				singleShotRoutine = StartCoroutine(SingleShot());
 
 			}
 			if (shootingType == ShootingType.multy) {
@@ -278,7 +279,10 @@ namespace Talrevan.InfoMode
 		}
 
 		public void FinishShot() {
-			StopCoroutine(SingleShot());
+			if (singleShotRoutine != null) {
+				StopCoroutine(singleShotRoutine);
+				singleShotRoutine = null;
+			}
 			isActing = false;
 			DecreaseBullets();
 			setBullets();

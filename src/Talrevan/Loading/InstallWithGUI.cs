@@ -230,16 +230,20 @@ namespace Talrevan.Loading
             var progress = 0f;
 			// Cleared first, so the wait loop below runs until OnLoad sets it.
 			isLoaded = false;
+			isLoading = true;
             gui.UpdateProgress(progress);
             yield return null;
             
-            // On an unusable URL the coroutine stops before isLoading is set, and the buttons keep
+            // On an unusable URL the coroutine clears isLoading and stops, and the buttons keep
             // their previous state.
             if (!GetRemoteMd5.IsURLValid(BundleURL))
             {
                 gui.SetGuiError();
+                isLoading = false;
                 yield break;
             }
+
+            var couldRun = RunButton.interactable;
 
             RunButton.interactable = false;
             UpdateButton.interactable = false;
@@ -268,6 +272,9 @@ namespace Talrevan.Loading
 				{
 					gui.SetGuiError();
 					showError = false;
+					RunButton.interactable = couldRun;
+					isLoaded = couldRun;
+					UpdateButton.interactable = true;
 					yield break;
 				}
 				

@@ -150,7 +150,7 @@ namespace Talrevan.Loading
 
         private string progressToText(float val)
         {
-            return "Загрузка: " + ((System.Math.Round(val, 2) + 0.09) * 100).ToString() + "%";
+            return "Загрузка: " + (System.Math.Round(val, 2) * 100).ToString() + "%";
         }
         IEnumerator OpenMenuScene()
         {

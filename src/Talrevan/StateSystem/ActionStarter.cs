@@ -419,6 +419,7 @@ namespace Talrevan.StateSystem
 
                     CurrentAction = currentActionsList [currentDetailNumber];
 
+                    ActivatedAction = null;
                     isActing = true;
                     CurrentAction.OnActionEnd += RewindFinish;
                     CurrentAction.AltAction();
@@ -441,6 +442,7 @@ namespace Talrevan.StateSystem
 
                     CurrentAction = currentActionsList [currentDetailNumber];
 
+                    ActivatedAction = null;
                     isActing = true;
                     CurrentAction.OnActionEnd += ForwardFinish;
                     CurrentAction.DoAction();

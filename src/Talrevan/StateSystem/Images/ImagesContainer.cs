@@ -38,7 +38,7 @@ namespace Talrevan.StateSystem.Images
 
 		void Update ()
 		{
-			if (Input.GetMouseButton(0))
+			if (Input.GetMouseButtonDown(0))
 			{
 				if (OnImageClick != null)
 				{

@@ -183,6 +183,8 @@ public class FileSystemDecoder
 		    for (int towrite = (int) entry.dataLength; towrite > 0; )
 		    {
                 int readBytes = packData.Read(buffer, 0, Math.Min(64 * 1024, towrite));
+                if (readBytes <= 0)
+                    break;
                 fileStream.Write(buffer, 0, readBytes);
 
 		        towrite -= readBytes;
@@ -197,9 +199,12 @@ public class FileSystemDecoder
 	{
 		// Keys come from the table itself, so every Extract here finds its entry. Each path is
 		// joined under destRoot with System.IO.Path.Combine.
+		string rootFull = Path.GetFullPath(destRoot).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
 		foreach (var pair in files)
 		{
 			string path = Path.Combine(destRoot, pair.Key);
+			if (!Path.GetFullPath(path).StartsWith(rootFull, StringComparison.Ordinal))
+				continue;
 			Extract(pair.Key, path);
 		}
 	}

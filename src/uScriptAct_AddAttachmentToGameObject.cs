@@ -19,8 +19,9 @@ public class uScriptAct_AddAttachmentToGameObject : uScriptLogic {
         GameObject go
     ) {
         var attachements =
-            target.GetComponent<GameObjectsAttachements>() ??
-            target.AddComponent<GameObjectsAttachements>();
+            target.GetComponent<GameObjectsAttachements>();
+        if (attachements == null)
+            attachements = target.AddComponent<GameObjectsAttachements>();
 
         if (attachements == null) {
             Debug.LogError(string.Format("GameObjectsAttachements not present in {0}", target.name));

@@ -28,6 +28,8 @@ public class uScriptAct_TakeScreenshot : uScriptLogicInject {
 
     private string screenshotName;
 
+    private AndroidJavaObject actionSound;
+
     [InjectMethod]
     void Init(Func<Screenshot> screenshotFactory) {
         this.screenshotFactory = screenshotFactory;
@@ -143,7 +145,8 @@ public class uScriptAct_TakeScreenshot : uScriptLogicInject {
     }
 
     private void PlayShutterSound() {
-        var actionSound = new AndroidJavaObject("android.media.MediaActionSound");
+        if (actionSound == null)
+            actionSound = new AndroidJavaObject("android.media.MediaActionSound");
         actionSound.Call("play", actionSound.GetStatic<int>("SHUTTER_CLICK"));
     }
 

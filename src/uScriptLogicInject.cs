@@ -16,6 +16,7 @@ public class uScriptLogicInject : uScriptLogic
     public override void SetParent(GameObject parent){
         // The base call runs first, so base setup is done before handlers receive the object.
         base.SetParent(parent);
-        InjectEvent(this);
+        if (InjectEvent != null)
+            InjectEvent(this);
     }
 }

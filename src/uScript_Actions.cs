@@ -117,7 +117,15 @@ public class uScriptAct_GetActiveCamera : uScriptLogicInject
 
 	public void In(out GameObject camera)
 	{
-		camera = cameraManager.ActiveCamera.FindComponent<Transform>().gameObject;
+		DaltaliaCamera activeCamera = cameraManager.ActiveCamera;
+
+		if (activeCamera == null)
+		{
+			camera = null;
+			return;
+		}
+
+		camera = activeCamera.FindComponent<Transform>().gameObject;
 	}
 }
 

@@ -58,17 +58,20 @@ public class uScript_HandleFreeTouch : uScriptEventInject {
             if (touch.Phase == Daltalia.Input.Touches.Phase.Began) {
                 fingerID = touch.FingerId;
                 lastPos = touch.Position;
-                OnTouchBegin(this, new TouchEventArgs(touch.Position, Vector2.zero));
+                if (OnTouchBegin != null)
+                    OnTouchBegin(this, new TouchEventArgs(touch.Position, Vector2.zero));
             }
         }
         else {
             if (touch.FingerId == fingerID) {
                 if (touch.Phase == Daltalia.Input.Touches.Phase.Ended) {
-                    OnTouchEnd(this, new TouchEventArgs(touch.Position, touch.Position - lastPos));
+                    if (OnTouchEnd != null)
+                        OnTouchEnd(this, new TouchEventArgs(touch.Position, touch.Position - lastPos));
                     fingerID = -1;
                 }
                 else {
-                    OnTouchMove(this, new TouchEventArgs(touch.Position, touch.Position - lastPos));
+                    if (OnTouchMove != null)
+                        OnTouchMove(this, new TouchEventArgs(touch.Position, touch.Position - lastPos));
                     lastPos = touch.Position;
                 }
             }

@@ -20,7 +20,7 @@ public class uScript_HandleFreeTouchRotate : uScript_HandleMultiTouch {
     private Vector2 lastPos1;
 
     protected override void OnEndPhase() {
-        OnTouchEnd(this, new TouchEventArgs((lastPos0 + lastPos1) * 0.5f, lastRotation, 0));
+        if (OnTouchEnd != null) OnTouchEnd(this, new TouchEventArgs((lastPos0 + lastPos1) * 0.5f, lastRotation, 0));
     }
 
     protected override void OnBeganPhase(Vector2 startPos0, Vector2 startPos1) {
@@ -29,17 +29,17 @@ public class uScript_HandleFreeTouchRotate : uScript_HandleMultiTouch {
 
         var startCenter = (startPos0 + startPos1) * 0.5f;
         startRotation = lastRotation = CalcAngle(startPos0, startPos1);
-        OnTouchBegin(this, new TouchEventArgs(startCenter, 0f, 0f));
+        if (OnTouchBegin != null) OnTouchBegin(this, new TouchEventArgs(startCenter, 0f, 0f));
     }
 
     protected override void OnMovePhase(Vector2 pos0, Vector2 pos1) {
-        var currRotation = CalcAngle(pos0, pos1);
+        var currRotation = lastRotation + Mathf.DeltaAngle(lastRotation * Mathf.Rad2Deg, CalcAngle(pos0, pos1) * Mathf.Rad2Deg) * Mathf.Deg2Rad;
 
         var center = pos0 == lastPos0
             ? pos0
             : pos1 == lastPos1 ? pos1 : (pos0 + pos1) * 0.5f;
 
-        OnTouchMove(this, new TouchEventArgs(center, currRotation - startRotation, currRotation - lastRotation));
+        if (OnTouchMove != null) OnTouchMove(this, new TouchEventArgs(center, currRotation - startRotation, currRotation - lastRotation));
 
         lastPos0 = pos0;
         lastPos1 = pos1;

@@ -19,7 +19,7 @@ public class uScript_HandleFreeTouchZoom : uScript_HandleMultiTouch {
     private float startDelta;
 
     protected override void OnEndPhase() {
-        OnTouchEnd(this, new TouchEventArgs(center, lastZoom, 0));
+        if (OnTouchEnd != null) OnTouchEnd(this, new TouchEventArgs(center, lastZoom, 0));
     }
 
     protected override void OnBeganPhase(Vector2 startPos0, Vector2 startPos1) {
@@ -27,14 +27,14 @@ public class uScript_HandleFreeTouchZoom : uScript_HandleMultiTouch {
         startDelta = Vector2.Distance(startPos0, startPos1);
         lastZoom = 1.0f;
 
-        OnTouchBegin(this, new TouchEventArgs(center, 0, 0));
+        if (OnTouchBegin != null) OnTouchBegin(this, new TouchEventArgs(center, 0, 0));
     }
 
     protected override void OnMovePhase(Vector2 pos0, Vector2 pos1) {
         var delta = Vector2.Distance(pos0, pos1);
         var zoom = delta / startDelta;
 
-        OnTouchMove(this, new TouchEventArgs(center, zoom, zoom - lastZoom));
+        if (OnTouchMove != null) OnTouchMove(this, new TouchEventArgs(center, zoom, zoom - lastZoom));
 
         lastZoom = zoom;
     }

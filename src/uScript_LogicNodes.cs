@@ -395,6 +395,7 @@ public class uScriptAction_ContentStateActiveChanged : uScriptLogicInject
                 if (substate.Name != stateName)
                     continue;
 
+                substate.OnActiveChanged -= SubstateOnOnActiveChanged;
                 substate.OnActiveChanged += SubstateOnOnActiveChanged;
                 SubstateOnOnActiveChanged(substate);
                 return;
@@ -444,6 +445,12 @@ public class uScriptAct_NavigationFlyState : uScriptLogicAppState<Navigation.Fly
     {
         try
         {
+            if (camera == null)
+            {
+                Debug.LogError("Game object, that contains unity camera must be passed to this socket");
+                return;
+            }
+
             var cameraComponent = camera.GetComponent<UnityCamera>();
 
             if (cameraComponent == null)

@@ -164,6 +164,7 @@ public class uScript_OrbitViewTouch : uScriptLogic
     {
         //GameObject.Touch Move Event
         this.local_13_UnityEngine_Vector2 = event_UnityEngine_GameObject_Delta_5;
+        Relay_In_10();
     }
 
     private void Relay_OnTouchEnd_5()

@@ -61,6 +61,15 @@ namespace Game.Tests.UScript
             Assert.Equal(new Vector3(1, 2, 3), orbit.Target);
             Assert.Same(orbitView.ExposedVariables, uScriptGraph_OrbitView.Instance);
 
+            // A finger dragged over the object turns the orbit camera.
+            var before = orbit.Position;
+            Resolve<Daltalia.CursorLocker>().Lock();
+            Touch(typeof(uScript_HandleFreeTouch), 0, new Vector2(100, 100), Daltalia.Input.Touches.Phase.Began);
+            Touch(typeof(uScript_HandleFreeTouch), 0, new Vector2(160, 100), Daltalia.Input.Touches.Phase.Moved);
+            EngineHost.RunFrames(30);
+            Resolve<Daltalia.CursorLocker>().Unlock();
+            Assert.True(Vector3.Distance(before, orbit.Position) > 0.1f);
+
             var teleport = Make<Button>("Teleport");
             Host<uScriptGraph_Teleport_Component>(teleport.gameObject, c => { c.Position = new Vector3(5, 1, 5); c.Rotation = new Vector3(0, 90, 0); });
             var mainPanel = Make<RectTransform>("MainPanel").gameObject;

@@ -13,7 +13,7 @@ public class ChangeTextSize : UIBehaviour
   public void ChangeSize(string size)
   {
 		this.text = this.GetComponent<Text>();
-		if ((UnityEngine.Object) this.text != (UnityEngine.Object) null)
+		if (this.text != null)
 			this.text.fontSize = int.Parse(size);
   }
 }

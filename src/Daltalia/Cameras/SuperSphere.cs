@@ -122,7 +122,7 @@ namespace Daltalia.Cameras
 			// Check spherical collisions between camera and scene
 			if (settings.sphereBufferZone > 0.0)
 			{
-				Collider[] colliders = Physics.OverlapSphere(daltaliaCamera.Position, settings.sphereRadius + (float)settings.sphereBufferZone, superSphereCastMask);
+				Collider[] colliders = Physics.OverlapSphere(daltaliaCamera.Position, settings.sphereRadius + settings.sphereBufferZone, superSphereCastMask);
 				if (colliders.Length > 0) {
 					float minDistance = float.MaxValue;
 					foreach (var collider in colliders)
@@ -134,7 +134,7 @@ namespace Daltalia.Cameras
 						}
 					}
 
-					penetrationFactor = 1.0f - Mathf.Clamp01((minDistance - (float)settings.sphereRadius) / (float)settings.sphereBufferZone);
+					penetrationFactor = 1.0f - Mathf.Clamp01((minDistance - settings.sphereRadius) / settings.sphereBufferZone);
 				} else {
 					penetrationFactor = 0.0f;
 				}

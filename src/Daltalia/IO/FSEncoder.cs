@@ -17,7 +17,7 @@ namespace Daltalia.IO
         {
             Write(FileSystemEntryType.File);
             binaryWriter.Write(fileName);
-            binaryWriter.Write((long) fileStream.Length);
+            binaryWriter.Write(fileStream.Length);
             byte[] buffer = new byte[4096];
             while (fileStream.CanRead)
             {

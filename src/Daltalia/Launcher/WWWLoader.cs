@@ -179,7 +179,7 @@ namespace Daltalia.Launcher
 
 		private void OnUpdateDownloadProgress(object sender, DownloadProgressChangedEventArgs e)
 		{
-			progress = (float)e.ProgressPercentage / 100.0f;
+			progress = e.ProgressPercentage / 100.0f;
 			
 			if(Progress!=null)
 			{

@@ -50,7 +50,7 @@ namespace Daltalia.UI
 		{
 			get
 			{
-				if ((UnityEngine.Object)this.slider == (UnityEngine.Object)null)
+				if (this.slider == null)
 				{
 					Debug.LogError((object)string.Format("no slider in [{0}] object, or not initialized yet", (object)gameObject.GetPathInScene()));
 					return this.shadowValue;
@@ -61,7 +61,7 @@ namespace Daltalia.UI
 			set
 			{
 				this.shadowValue = value;
-				if ((UnityEngine.Object)this.slider == (UnityEngine.Object)null)
+				if (this.slider == null)
 				{
 					Debug.LogError((object)string.Format("no slider in [{0}] object, or not initialized yet", (object)gameObject.GetPathInScene()));
 				}
@@ -111,7 +111,7 @@ namespace Daltalia.UI
 		{
 			base.OnEnable();
 			this.slider = this.gameObject.GetComponent<Slider>();
-			if ((UnityEngine.Object)this.slider != (UnityEngine.Object)null)
+			if (this.slider != null)
 			{
 				// Re-enabling pushes the last value set through Value into the slider, so a
 				// position dragged since then is not kept.
@@ -126,7 +126,7 @@ namespace Daltalia.UI
 
 		protected override void OnDisable()
 		{
-			if ((UnityEngine.Object)this.slider != (UnityEngine.Object)null)
+			if (this.slider != null)
 			{
 				this.slider.onValueChanged.RemoveListener(new UnityAction<float>(this.OnValueChangedImpl));
 			}

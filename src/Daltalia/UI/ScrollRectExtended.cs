@@ -140,13 +140,13 @@ namespace Daltalia.UI
 			// because delegates to the same method and target compare equal.
 			set
 			{
-				if ((UnityEngine.Object)this.m_HorizontalScrollbar)
+				if (this.m_HorizontalScrollbar)
 				{
 					this.m_HorizontalScrollbar.onValueChanged.RemoveListener(new UnityAction<float>(this.SetHorizontalNormalizedPosition));
 				}
 
 				this.m_HorizontalScrollbar = value;
-				if ((UnityEngine.Object)this.m_HorizontalScrollbar)
+				if (this.m_HorizontalScrollbar)
 				{
 					this.m_HorizontalScrollbar.onValueChanged.AddListener(new UnityAction<float>(this.SetHorizontalNormalizedPosition));
 				}
@@ -162,13 +162,13 @@ namespace Daltalia.UI
 
 			set
 			{
-				if ((UnityEngine.Object)this.m_VerticalScrollbar)
+				if (this.m_VerticalScrollbar)
 				{
 					this.m_VerticalScrollbar.onValueChanged.RemoveListener(new UnityAction<float>(this.SetVerticalNormalizedPosition));
 				}
 
 				this.m_VerticalScrollbar = value;
-				if ((UnityEngine.Object)this.m_VerticalScrollbar)
+				if (this.m_VerticalScrollbar)
 				{
 					this.m_VerticalScrollbar.onValueChanged.AddListener(new UnityAction<float>(this.SetVerticalNormalizedPosition));
 				}
@@ -257,7 +257,7 @@ namespace Daltalia.UI
 			if (base.IsActive())
 			{
 				// Requiring content makes both drag handlers do nothing while m_Content is unset.
-				return (UnityEngine.Object)this.m_Content != (UnityEngine.Object)null;
+				return this.m_Content != null;
 			}
 
 			return false;
@@ -343,7 +343,7 @@ namespace Daltalia.UI
 
 		protected virtual void LateUpdate()
 		{
-			if (!(bool)(UnityEngine.Object)this.m_Content)
+			if (!this.m_Content)
 			{
 				return;
 			}
@@ -434,12 +434,12 @@ namespace Daltalia.UI
 			// appears or disappears.
 			this.m_ContentStartPosition = this.m_Content.anchoredPosition;
 			this.m_ViewRect = this.transform as RectTransform;
-			if ((UnityEngine.Object)this.m_HorizontalScrollbar)
+			if (this.m_HorizontalScrollbar)
 			{
 				this.m_HorizontalScrollbar.onValueChanged.AddListener(new UnityAction<float>(this.SetHorizontalNormalizedPosition));
 			}
 
-			if ((UnityEngine.Object)this.m_VerticalScrollbar)
+			if (this.m_VerticalScrollbar)
 			{
 				this.m_VerticalScrollbar.onValueChanged.AddListener(new UnityAction<float>(this.SetVerticalNormalizedPosition));
 			}
@@ -453,12 +453,12 @@ namespace Daltalia.UI
 		protected override void OnDisable()
 		{
 			base.OnDisable();
-			if ((UnityEngine.Object)this.m_HorizontalScrollbar)
+			if (this.m_HorizontalScrollbar)
 			{
 				this.m_HorizontalScrollbar.onValueChanged.RemoveListener(new UnityAction<float>(this.SetHorizontalNormalizedPosition));
 			}
 
-			if (!(bool)(UnityEngine.Object)this.m_VerticalScrollbar)
+			if (!this.m_VerticalScrollbar)
 			{
 				return;
 			}
@@ -476,7 +476,7 @@ namespace Daltalia.UI
 
 		private void UpdateScrollbars(Vector2 offset)
 		{
-			if ((bool)(UnityEngine.Object)this.m_HorizontalScrollbar)
+			if (this.m_HorizontalScrollbar)
 			{
 				// The handle size is the visible fraction of the content, e.g. a 500 view over
 				// 1000 of content gives 0.5, reduced further by any overstretch.
@@ -484,7 +484,7 @@ namespace Daltalia.UI
 				this.m_HorizontalScrollbar.value = this.horizontalNormalizedPosition;
 			}
 
-			if (!(bool)(UnityEngine.Object)this.m_VerticalScrollbar)
+			if (!this.m_VerticalScrollbar)
 			{
 				return;
 			}
@@ -561,7 +561,7 @@ namespace Daltalia.UI
 		/// </summary>
 		private Bounds GetBounds()
 		{
-			if ((UnityEngine.Object)this.m_Content == (UnityEngine.Object)null)
+			if (this.m_Content == null)
 			{
 				return new Bounds();
 			}

@@ -248,7 +248,6 @@ namespace Talrevan.Loading
             RunButton.interactable = false;
             UpdateButton.interactable = false;
 
-            isLoading = true;
             int size;
 			string eTag;
 			// GetRemoteMd5 is started here and then polled once per frame until UpdateProgress

@@ -95,6 +95,7 @@ namespace Daltalia.FSM
             history.Clear();
 
             root.Release();
+            root.Substates.Clear();
             eventQueue.Clear();
             deferedEventQueue.Clear();
         }
@@ -277,6 +278,7 @@ namespace Daltalia.FSM
 
 				if (!processEvents)
 				{
+					recurciveTransitCheck = false;
 					ProcessQueuedEvents();
 				}
 			}

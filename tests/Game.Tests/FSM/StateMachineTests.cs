@@ -44,6 +44,13 @@ namespace Game.Tests.FSM
 
         public class B1 : State<Machine, B> { }
 
+        // Posts an event on entry whose handler transits on.
+        public class C : State<Machine, Top>
+        {
+            protected override void OnEnter() { PostEvent(new Go()); }
+            ReactionResult OnEvent(Go e) { return Transit<A>(); }
+        }
+
         [SimpleHistory]
         public class B2 : State<Machine, B>
         {
@@ -88,6 +95,9 @@ namespace Game.Tests.FSM
             Assert.Same(b, machine.GetActiveState<B>());
             Assert.Same(b2, machine.GetActiveState<B2>());
             Assert.Null(machine.GetActiveState<B1>());
+
+            machine.Transit<C>(null);   // the event posted on entry is handled once the transit is done
+            Assert.IsType<A>(machine.ActiveStates.Last());
         }
 
         [Fact]
@@ -118,6 +128,9 @@ namespace Game.Tests.FSM
             Assert.Contains("release B", Log);
             Assert.Contains("release B2", Log);
             Assert.True(machine.Terminated);
+            Assert.Empty(machine.ActiveStates);
+            machine.Initialize();
+            Assert.Equal(new[] { typeof(Top), typeof(A) }, machine.ActiveStates.Select(s => s.GetType()));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Daltalia.DependencyInjection;
 using Daltalia.Misc;
@@ -64,7 +65,8 @@ namespace Daltalia.Input
             public void Unsubscribe(EventTarget target, string virtualButtonName)
             {
                 subscribedVirtualKeys.Unsubscribe(target, virtualButtonName);
-                subscribedHandlersMask.Remove(target);
+                if (!subscribedVirtualKeys.Values.Any(targets => targets.Contains(target)))
+                    subscribedHandlersMask.Remove(target);
             }
 
             public void Unsubscribe(EventTarget target)

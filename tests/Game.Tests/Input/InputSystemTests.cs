@@ -270,5 +270,19 @@ namespace Game.Tests.Input
             EngineHost.RunFrame();
             Assert.Equal(new[] { "MouseButtonDown", "MouseButtonHold", "MouseButtonUp" }, probe.MouseEvents);
         }
+
+        [Fact]
+        public void AVirtualButtonStillReachesATargetThatLeftAnotherButton()
+        {
+            NewContainer();
+            var probe = new First { Log = log };
+            var input = (InputSystemImpl) Get<InputSystem>();
+            input.Subscribe(probe, "Jump", VirtualButtons.ButtonState.Down);
+            input.Subscribe(probe, "Fire", VirtualButtons.ButtonState.Down);
+            input.Unsubscribe((VirtualButtons.EventTarget) probe, "Fire");
+            InputHost.SetButton("Jump", true);
+            EngineHost.RunFrame();
+            Assert.Equal("VF", Kind('V'));
+        }
     }
 }

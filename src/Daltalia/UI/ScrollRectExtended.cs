@@ -373,7 +373,7 @@ namespace Daltalia.UI
 					if (this.m_MovementType == ScrollRectExtended.MovementType.Elastic && offset[index] != 0.0)
 					{
 						float currentVelocity = this.m_Velocity[index];
-						position[index] = Mathf.SmoothDamp(this.m_Content.anchoredPosition[index], this.m_Content.anchoredPosition[index] + offset[index], ref currentVelocity, this.m_Elasticity);
+						position[index] = Mathf.SmoothDamp(this.m_Content.anchoredPosition[index], this.m_Content.anchoredPosition[index] + offset[index], ref currentVelocity, this.m_Elasticity, Mathf.Infinity, deltaTime);
 						this.m_Velocity[index] = currentVelocity;
 					}
 					else if (this.m_Inertia)
@@ -432,7 +432,10 @@ namespace Daltalia.UI
 			base.OnEnable();
 			// This start position is what UpdateBounds restores an axis to when its scroll range
 			// appears or disappears.
-			this.m_ContentStartPosition = this.m_Content.anchoredPosition;
+			if (this.m_Content)
+			{
+				this.m_ContentStartPosition = this.m_Content.anchoredPosition;
+			}
 			this.m_ViewRect = this.transform as RectTransform;
 			if (this.m_HorizontalScrollbar)
 			{

@@ -372,6 +372,27 @@ namespace Game.Tests.UI
         }
 
         [Fact]
+        public void AScrollViewTakesItsContentLaterAndSpringsBackWhileTheGameIsPaused()
+        {
+            var view = Obj("View", canvas.transform, 0, 0, 100, 100);
+            var scroll = view.AddComponent<ScrollRectExtended>();   // enabled before the content is set
+            var content = (RectTransform)Obj("Content", view.transform, 0, 0, 100, 300).transform;
+            scroll.content = content;
+            Frame();
+            content.anchoredPosition = new Vector2(0, 50);   // pulled past the lower edge
+            Time.timeScale = 0;
+            try
+            {
+                EngineHost.RunFrames(60);
+                Assert.Equal(0f, content.anchoredPosition.y, 1);
+            }
+            finally
+            {
+                Time.timeScale = 1;
+            }
+        }
+
+        [Fact]
         public void TogglesSwapSpritesAndWrappersSetValuesWithoutEcho()
         {
             Sprite on = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero), off = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero);

@@ -470,7 +470,7 @@ public class OrbitViewMovementController : MonoBehaviourInject, Mouse.EventTarge
             var camera = orbitViewCamera.FindComponent<Camera>();
             float dist2 = dist - lastZoomFingerDistance;
             float cmDelta2 = dist2 / ScreenDPIAverage * InchToCM * ((0.5f + curDistPercent) * zoomDistanceDependentMult);
-            orbitViewCamera.Target += camera.transform.forward * cmDelta2 * zoomLimitMoveSpeedMult * movementSpeed;
+            orbitViewCamera.Target += camera.transform.forward * cmDelta2 / zoomLimitMoveSpeedMult * movementSpeed;
             InitZoom();
         }
         else

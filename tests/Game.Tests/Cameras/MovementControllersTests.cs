@@ -100,7 +100,7 @@ namespace Game.Tests.Cameras
             Frame(Finger(0, 400, TouchPhase.Began), Finger(1, 800, TouchPhase.Began));
             Frame(Finger(0, 450, TouchPhase.Moved), Finger(1, 750, TouchPhase.Moved));
             Frame(Finger(0, 500, TouchPhase.Moved), Finger(1, 700, TouchPhase.Moved));
-            Assert.True(orbit.TransformController.LogicalPosition.z < -10.5f, "camera " + orbit.TransformController.LogicalPosition);
+            Assert.InRange(orbit.TransformController.LogicalPosition.z, -20f, -10.5f);   // a short pinch backs off less than the distance again
         }
     }
 }

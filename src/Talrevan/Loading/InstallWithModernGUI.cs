@@ -469,7 +469,10 @@ namespace Talrevan.Loading
             // attempt can start.
             if (loadingBundle == null)
             {
-                panelProgress.SetActive(false);
+                if (panelProgress != null)
+                {
+                    panelProgress.SetActive(false);
+                }
                 requestLoadAB = null;
                 yield break;
             }

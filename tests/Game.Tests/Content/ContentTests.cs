@@ -293,6 +293,13 @@ namespace Game.Tests.Content
             Assert.True(shown > 0);
             Assert.True(File.Exists(Path.Combine(WeaponFolder, "load_scene.ab")));
 
+            // A bundle that fails to open, on a tile without the optional loading panel, lets a later play start.
+            string bundle = File.ReadAllText(Path.Combine(WeaponFolder, "load_scene.ab"));
+            File.WriteAllText(Path.Combine(WeaponFolder, "load_scene.ab"), "not a bundle");
+            tile.panelProgress = null;
+            Click(tile, "ButtonPlay");
+            EngineHost.RunFrames(5);
+            File.WriteAllText(Path.Combine(WeaponFolder, "load_scene.ab"), bundle);
             Click(tile, "ButtonPlay");
             Assert.True(RunUntil(() => SceneIs("WeaponLoading")));
             Assert.True(RunUntil(() => SceneIs("WeaponMenu")));

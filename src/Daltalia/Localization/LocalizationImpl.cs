@@ -208,7 +208,8 @@ namespace Daltalia.Localization
             if (!string.IsNullOrEmpty(curLanguage.reservLanguage))
             {
                 //резервный язык
-                Language reservLanguage = languages[curLanguage.reservLanguage];
+                Language reservLanguage;
+                languages.TryGetValue(curLanguage.reservLanguage, out reservLanguage);
                 // The fallback's entry is still null if it was never loaded, and the token then
                 // falls through unchanged.
                 if (reservLanguage != null && reservLanguage.dictionary.TryGetValue(techToken, out localizeStr))
@@ -238,7 +239,8 @@ namespace Daltalia.Localization
             if (!string.IsNullOrEmpty(curSubLanguage.reservLanguage))
             {
                 //резервный язык
-                Language reservLanguage = languages[curSubLanguage.reservLanguage];
+                Language reservLanguage;
+                languages.TryGetValue(curSubLanguage.reservLanguage, out reservLanguage);
                 if (reservLanguage != null && reservLanguage.dictionary.TryGetValue(techToken, out localizeStr))
                     return localizeStr;
             }
@@ -259,7 +261,8 @@ namespace Daltalia.Localization
             if (!string.IsNullOrEmpty(curLanguage.reservLanguage))
             {
                 //резервный язык
-                Language reservLanguage = languages[curLanguage.reservLanguage];
+                Language reservLanguage;
+                languages.TryGetValue(curLanguage.reservLanguage, out reservLanguage);
                 if (reservLanguage != null && reservLanguage.dictionary.ContainsKey(techToken))
                     return true;
             }

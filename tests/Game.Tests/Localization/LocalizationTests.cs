@@ -40,6 +40,9 @@ namespace Game.Tests.Localization
             Assert.Equal("Загрузка", localization.Localize("##loading"));
             Assert.Equal("Exit", localization.Localize("##exit"));
             Assert.Equal("##missing", localization.Localize("##missing"));
+
+            localization.CurrentLanguage.reservLanguage = "German";   // a fallback that is not in the table
+            Assert.Equal("##missing", localization.Localize("##missing"));
         }
 
         [Fact]
